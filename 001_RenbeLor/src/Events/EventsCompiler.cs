@@ -78,7 +78,7 @@ namespace Events
             foreach (SmTriggerAndEvent toCheck in eventsList)
             {
                 string temp;
-                ushort[] list = { toCheck.Trg.Reg, toCheck.Event.SrcReg, toCheck.Event.DstReg };
+                ushort[] list = { (ushort)toCheck.Trg.Reg, (ushort)toCheck.Event.SrcReg, (ushort)toCheck.Event.DstReg };
 
                 {
                     foreach (var r in list)

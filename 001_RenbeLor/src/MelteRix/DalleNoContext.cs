@@ -126,9 +126,9 @@ namespace MelteRix
             //error handling
             if (_context != IntPtr.Zero)
             {
-                // Keeps the device name from its first 'C' on, so "\\.\COM12" gives "COM12"; the
-                // name is expected to contain a 'C'.
-                _description = device.Substring(device.IndexOf('C'));
+                // Drops the Win32 "\\.\" prefix, so "\\.\COM12" gives "COM12" and "\\.\/dev/ttyS0"
+                // gives "/dev/ttyS0".
+                _description = device.StartsWith(@"\\.\") ? device.Substring(4) : device;
                 currentContextType = ContextType.MODBUS;
                 return SmResult.RESULT_OK;
             }

@@ -288,6 +288,52 @@ namespace MelteRix
     }
 
     /// <summary>
+    /// DalleNoAPI mode numbers used by the Setup tab; the same values as RegMode's ramp and
+    /// open loop torque modes.
+    /// </summary>
+    public enum SmMode
+    {
+        RAMP_POSITION = 21,
+        RAMP_SPEED = 33,
+        OPENLOOP_TORQUE = 40
+    }
+
+    /// <summary>
+    /// Target multiplier passed to SmTargetSettings: 1 leaves the target as given.
+    /// </summary>
+    public enum SmTargetFlags
+    {
+        ABS = 1
+    }
+
+    /// <summary>
+    /// Target divisor passed to SmTargetSettings: 1 leaves the target as given.
+    /// </summary>
+    public enum SmTargetConditionMask
+    {
+        STOP_TIME = 1
+    }
+
+    /// <summary>
+    /// Target source for SmTargetSource (register TargetSelect); COMMAND is RegTarget.Register.
+    /// </summary>
+    public enum SmTargetSource
+    {
+        COMMAND = 0
+    }
+
+    /// <summary>
+    /// Register numbers of the DalleNoAPI register map used by the Setup tab.
+    /// </summary>
+    public enum SmRegister
+    {
+        MOTOR_TORQUE_MAX = 204,
+        RAMP_SPEED_MAX = 321,
+        RAMP_ACC_MAX = 322,
+        RAMP_DEC_MAX = 323
+    }
+
+    /// <summary>
     /// Device registers - the following are added to REG_USER which are defined in the firmware for the actual device
     /// </summary>
     public enum Registers

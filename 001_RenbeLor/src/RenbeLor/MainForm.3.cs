@@ -7,7 +7,6 @@ using System.Threading;
 using System.Windows.Forms;
 using MelteRix;
 using PrinoNo;
-using DalleNo_EEPROM;
 using ZedGraph;
 using System.Windows.Forms.DataVisualization.Charting;
 using static System.Net.Mime.MediaTypeNames;
@@ -20,7 +19,6 @@ using ComboBox = System.Windows.Forms.ComboBox;
 using TextBox = System.Windows.Forms.TextBox;
 using TabControl = System.Windows.Forms.TabControl;
 using System.Linq;
-using RenbeLor30.Setup;
 using System.Management;
 
 namespace RenbeLor
@@ -465,7 +463,7 @@ namespace RenbeLor
                 if (!threadUpdatePosInhibit)
                 {
                     SmResult res = mp.Read(device, out dval);
-                    if (res == SmResult.OK)
+                    if (res == SmResult.RESULT_OK)
                     {
                         nErrors = 0;
                         // The display update is queued; this thread keeps polling without waiting

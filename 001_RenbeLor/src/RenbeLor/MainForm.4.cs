@@ -16,10 +16,10 @@ namespace RenbeLor {
 
 	using MelteRix;
 	using PrinoNo;
-	using RenbeLor.Utils;
-	using GUIUtils;
+	using Utils;
 	using System.Collections.Concurrent;
 	using RenbeLor.Registers;
+	using SmRegistry = PrinoNo.SmRegistry;
 	using Timer = System.Windows.Forms.Timer;
 
 	public partial class MainForm : System.Windows.Forms.Form {

@@ -7,9 +7,6 @@ using Utils;
 using System.IO.Ports;
 using System.Text;
 using System.Net.NetworkInformation;
-using LibEDSsharp;
-using RenbeLor.Properties;
-using EDSsharpGUI;
 using static System.Windows.Forms.DataFormats;
 using System.IO;
 using System.Collections.Generic;
@@ -270,7 +267,7 @@ namespace RenbeLor
             button_eventRead_motor.Enabled = connected;
         }
 
-        private void buttonConnect_Click(object sender, EventArgs e = null)
+        private void buttonConnect_Click(object sender = null, EventArgs e = null)
         {
             // The button toggles: when open it disconnects.
             if (context.isOpen)

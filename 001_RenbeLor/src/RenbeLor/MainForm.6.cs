@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using ZedGraph;
 using Timer = System.Windows.Forms.Timer;
 using libEDSsharp;
-using static RenbeLor.FormInputDialog;
 using static RenbeLor.MainForm;
 
 namespace RenbeLor

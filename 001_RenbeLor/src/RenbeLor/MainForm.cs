@@ -22,13 +22,60 @@ namespace RenbeLor
 
         string textBoxRegisterFilter_WaterMark = "Type filter query here";
 
+        MelteRix.DalleNoContext context;
+        MelteRix.DalleNoDevice device;
+        MelteRix.DalleNoDevice deviceCalibTest;
+        MelteRix.DalleNoDevice deviceTestMotor;
+        System.Data.DataTable dtRegisters;
+        System.Data.DataTable dtRegisterSelections;
+        Events.Design.EventDesignTable eventDesignTable;
+        bool eventTabIsInitalized = false;
+        PrinoNo.SmRegistersDataType currentRegisterDefinitions;
+        System.Collections.Generic.List<string> registryVersions;
+        string previousRegVerFromCombox = "";
+        string currentRowFilter = "";
+        string ComPortCalibTest = "";
+        bool inhibitUpdateRegsFile = false;
+        int inhibitUpdateRegsScroll = 0;
+        // Polls of 250 ms; also the event row between rows 5 and 11 in Event_Control_Ana.
+        int maxErrors = 10;
+        // Bus timeout in ms given to SetTimeout.
+        int updateInterval = 100;
+        System.Collections.Generic.List<MotorInfo> motorModels;
+        System.Collections.Generic.List<MotorError> motorErrorList;
+        bool motorSetupRunning = false;
+        bool posIsStarted = false;
+        bool runIsStarted = false;
+        bool RunTarget_ValueChanged_Ignore = false;
+        System.Diagnostics.Process p;
+        SmRecorder position;
+        SmRecorder recorder;
+        SmRunner runner;
+        // {0} connection, {1} address, {2} register file
+        string stringStatusConnected = "Connected to {0} address {1} ({2})";
+        string stringStatusDisconnected = "Disconnected";
+        // {0} connection
+        string stringStatusNotFound = "No device found on {0}";
+
+        System.Threading.Thread threadUpdateStart;
+        System.Threading.Thread threadUpdateRegs;
+        System.Threading.Thread threadUpdatePos;
+        System.Threading.Thread threadUpdateSetup;
+        System.Threading.Thread threadRunCalibTest;
+        volatile bool threadUpdateStartRun = false;
+        volatile bool threadUpdateStartPause = false;
+        volatile bool threadUpdateRegsRun = false;
+        volatile bool threadUpdatePosRun = false;
+        volatile bool threadUpdatePosInhibit = false;
+        volatile bool threadUpdateSetupRun = false;
+        volatile bool threadCalibTestRunning = false;
+
         #endregion
 
-        public MainForm(string[] args)
+        public MainForm(string[] args) : this()
         {
             if (args.Length != 0)
                 CommandLineMode = args[0];
-            InitializeComponent();
         }
 
         #region private void MainForm_Load(object sender, EventArgs e)

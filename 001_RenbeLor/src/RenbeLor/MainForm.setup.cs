@@ -7,7 +7,6 @@ using System.Security.Cryptography;
 using System.Windows.Forms;
 using zedgraph = ZedGraph;
 using Microsoft.Win32;
-using DalleNo_v2;
 using System.Drawing;
 using System.Threading;
 using Events;

@@ -3,7 +3,7 @@ using System.Text;
 using MelteRix;
 using System.Diagnostics;
 
-namespace RenbeLor
+namespace RenbeLor.Registers
 {
     /// <summary>
     /// One device register: its address, label and value type. Writes go through the device's
