@@ -39,6 +39,8 @@ namespace Utils
                     }
                 }             
             }
+            // The file system's order is not sorted everywhere; callers take the last as newest.
+            result.Sort(StringComparer.Ordinal);
             return result;
         }
 
