@@ -24,6 +24,7 @@ namespace MelteRix
         {
             {1, new CanIndex { index = 8193, subindex = 0 } },
             {2, new CanIndex { index = 8194, subindex = 0 } },
+            {3, new CanIndex { index = 8195, subindex = 0 } },
             {10, new CanIndex { index = 8202, subindex = 0 } },
             {20, new CanIndex { index = 8212, subindex = 0 } },
             {50, new CanIndex { index = 8242, subindex = 0 } }
