@@ -23,13 +23,13 @@ namespace GarvoRio.Tests
         [Theory]
         [InlineData("radioButton_usb", "USB #1")]
         [InlineData("radioButton_can", "CAN")]
-        [InlineData("radioButton_serial", null)] // the first port of the list, e.g. /dev/ttyS0
+        [InlineData("radioButton_serial", null)] // the first port of the list
         public void ConnectShowsTheUnitAndDisconnectResets(string radioButton, string connection)
         {
             var form = ShowForm();
             try
             {
-                connection = connection ?? Get<ComboBox>(form, "comPortSelection").Text;
+                connection = connection ?? SelectPort(Get<ComboBox>(form, "comPortSelection"));
                 Connect(form, radioButton);
                 Assert.Equal($"Connected to {connection} address 1 (PrinoNo_p01.05.dat)", Status(form));
                 Assert.Equal(new[] { "1", "DN-STUB", "STUB-0001", "01.00", "02.10", "01.05" },

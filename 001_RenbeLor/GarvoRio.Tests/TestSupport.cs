@@ -42,6 +42,17 @@ namespace GarvoRio.Tests
             form.Dispose();
         }
 
+        /// <summary>
+        /// Selects the first serial port of a port list. The stand-in opens any port that exists
+        /// on the machine; where the machine lists none, /dev/null stands in for one.
+        /// </summary>
+        public static string SelectPort(ComboBox ports)
+        {
+            if (ports.Items.Count == 0) ports.Items.Add("/dev/null");
+            ports.SelectedIndex = 0;
+            return ports.Text;
+        }
+
         /// <summary>Lets queued BeginInvoke calls and timers run.</summary>
         public static void Pump(int ms = 50)
         {
