@@ -62,6 +62,8 @@ namespace Events.Design
             {
                 FillOutGridRowWithNop(i);
             }
+            // Mono does not repaint the last column's replaced cells by itself.
+            grid.Invalidate();
         }
         /// <summary>
         /// Adds rows up to rowID if needed, then resets that row to fresh dropdown cells with empty
@@ -108,15 +110,23 @@ namespace Events.Design
             {
                 TrgTypeCell.Items.Add(type);
             }
-            grid.Rows[rowID].Cells[(int)gridColumns.TrgOperator] = COMPE;
-            grid.Rows[rowID].Cells[(int)gridColumns.TrgRegister] = TrgRegisterCell;
-            grid.Rows[rowID].Cells[(int)gridColumns.TrgFilter] = FilterOpCell;
+            // Mono's cell collection inserts on assignment instead of replacing, pushing the old
+            // cell one place right; it is taken out again there.
+            Action<gridColumns, DataGridViewCell> setCell = (column, cell) =>
+            {
+                grid.Rows[rowID].Cells[(int)column] = cell;
+                if (grid.Rows[rowID].Cells.Count > grid.ColumnCount)
+                    grid.Rows[rowID].Cells.RemoveAt((int)column + 1);
+            };
+            setCell(gridColumns.TrgOperator, COMPE);
+            setCell(gridColumns.TrgRegister, TrgRegisterCell);
+            setCell(gridColumns.TrgFilter, FilterOpCell);
             grid.Rows[rowID].Cells[(int)gridColumns.TrgValue].Value = null;
-            grid.Rows[rowID].Cells[(int)gridColumns.TrgType] = TrgTypeCell;
-            grid.Rows[rowID].Cells[(int)gridColumns.EvSrcRegister] = SourceRegisterCell;
-            grid.Rows[rowID].Cells[(int)gridColumns.EvDstRegister] = DestRegisterCell;
+            setCell(gridColumns.TrgType, TrgTypeCell);
+            setCell(gridColumns.EvSrcRegister, SourceRegisterCell);
+            setCell(gridColumns.EvDstRegister, DestRegisterCell);
             grid.Rows[rowID].Cells[(int)gridColumns.EvValue].Value = null;
-            grid.Rows[rowID].Cells[(int)gridColumns.EvOperator] = SourceOpCell;
+            setCell(gridColumns.EvOperator, SourceOpCell);
             grid.Rows[rowID].Cells[(int)gridColumns.ID].Value = rowID + 1;
         }
         /// <summary>
@@ -174,25 +184,34 @@ namespace Events.Design
             grid.Rows[rowIndex].Cells[(int)gridColumns.EvDstRegister].Value = Convert.ToString(T.Event.DstReg);
         }
         /// <summary>
-        /// An empty cell converts to 0 through Convert.ToInt32(null). A text such as "Invalid
-        /// input" makes the conversion throw.
+        /// An empty value cell reads as 0. A text such as "Invalid input" reads as -1, outside the
+        /// 16-bit range, so the compile's overflow check refuses the program.
         /// </summary>
         private SmTriggerAndEvent ReadGridRow(int i)
         {
+            Func<object, int> cellValue = v => v == null ? 0 : Int32.TryParse(v.ToString(), out int n) ? n : -1;
             SmTriggerAndEvent ret = new SmTriggerAndEvent();
 
             ret.EventID = (ushort)i;
             ret.isValid = true;
-            ret.Trg.Reg = Convert.ToInt32(grid.Rows[i].Cells[(int)gridColumns.TrgRegister].Value);
+            ret.Trg.Reg = RegisterAddress(grid.Rows[i].Cells[(int)gridColumns.TrgRegister].Value);
             ret.Trg.Oper = (string)grid.Rows[i].Cells[(int)gridColumns.TrgOperator].Value;
-            ret.Trg.Data = Convert.ToInt32(grid.Rows[i].Cells[(int)gridColumns.TrgValue].Value);
+            ret.Trg.Data = cellValue(grid.Rows[i].Cells[(int)gridColumns.TrgValue].Value);
             ret.Trg.Filter = (string)grid.Rows[i].Cells[(int)gridColumns.TrgFilter].Value;
             ret.Trg.TriggerType = (string)grid.Rows[i].Cells[(int)gridColumns.TrgType].Value;
-            ret.Event.SrcReg = Convert.ToInt32(grid.Rows[i].Cells[(int)gridColumns.EvSrcRegister].Value);
-            ret.Event.SrcData = Convert.ToInt32(grid.Rows[i].Cells[(int)gridColumns.EvValue].Value);
+            ret.Event.SrcReg = RegisterAddress(grid.Rows[i].Cells[(int)gridColumns.EvSrcRegister].Value);
+            ret.Event.SrcData = cellValue(grid.Rows[i].Cells[(int)gridColumns.EvValue].Value);
             ret.Event.Oper = (string)grid.Rows[i].Cells[(int)gridColumns.EvOperator].Value;
-            ret.Event.DstReg = Convert.ToInt32(grid.Rows[i].Cells[(int)gridColumns.EvDstRegister].Value);
+            ret.Event.DstReg = RegisterAddress(grid.Rows[i].Cells[(int)gridColumns.EvDstRegister].Value);
             return ret;
+        }
+        /// <summary>
+        /// A register cell holds the address, or on Mono, whose combo cell ignores ValueMember, the
+        /// shown text "address- name" after a choice in the dropdown.
+        /// </summary>
+        private static int RegisterAddress(object cellValue)
+        {
+            return Convert.ToInt32(cellValue?.ToString().Split('-')[0]);
         }
         /// <summary>
         /// Clamps both value columns to 0..65535. Parsing as Int64 lets out-of-range input such as
@@ -244,7 +263,7 @@ namespace Events.Design
             {
                 // The stored value is the address; its name is then looked up to find the tooltip
                 // text.
-                int adr = Convert.ToInt32(grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
+                int adr = RegisterAddress(grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
 
                 program.registerDefinitions.regAdrToName.TryGetValue((ushort)adr, out string name);
                 SmRegisterToolTips.regEntries.TryGetValue(SmRegisterToolTips.preFormat(name), out tooltip);
