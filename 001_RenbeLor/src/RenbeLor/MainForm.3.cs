@@ -159,7 +159,7 @@ namespace RenbeLor
             resetButtonColor();
             comPortUsed = comPortComboPCBAtest.CodedText;
             string outPutString = "";
-            outPutString += readMotorErrorPCB(300);
+            outPutString += readMotorErrorPCB(300).Item1;
 
             this.MayBeginInvoke(delegate ()
             {
