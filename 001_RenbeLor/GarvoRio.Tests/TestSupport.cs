@@ -31,6 +31,8 @@ namespace GarvoRio.Tests
             var form = new RenbeLor.MainForm(new[] { mode });
             form.Show();
             Pump();
+            foreach (var ports in new[] { "comPortSelection", "comPortComboPCBAtest", "comPortCalibTest" })
+                SelectPort(Get<ComboBox>(form, ports));
             return form;
         }
 
