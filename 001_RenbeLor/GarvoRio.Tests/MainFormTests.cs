@@ -19,6 +19,7 @@ namespace GarvoRio.Tests
                 Assert.StartsWith("GarvoRio v", form.Text);
                 var tabControl = Get<TabControl>(form, "tabControlMain");
                 Assert.Equal(tabs, tabControl.TabPages.Cast<TabPage>().Select(t => t.Text).ToArray());
+                Assert.True(tabControl.SelectedTab.Visible);
                 var status = Get<ToolStripStatusLabel>(form, "toolStripStatusLabelConnection").Text;
                 Assert.StartsWith("Disconnected, API DLL v", status);
                 // The Registers tab lists the Default file's registers.

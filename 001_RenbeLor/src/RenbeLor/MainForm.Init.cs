@@ -34,6 +34,10 @@ namespace RenbeLor
                 tabControlMain.TabPages.Remove(tabPageRun);
                 tabControlMain.TabPages.Remove(tabPagePosition);
                 tabControlMain.TabPages.Remove(tabPageEvents);
+                // Mono leaves the page that takes the removed Start page's place hidden until
+                // another page is selected.
+                tabControlMain.SelectedIndex = 1;
+                tabControlMain.SelectedIndex = 0;
             }
             else if (CommandLineMode == "R&D")
             {
