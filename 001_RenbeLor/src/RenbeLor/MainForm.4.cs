@@ -454,6 +454,9 @@ namespace RenbeLor {
 			if (openFileDialog1.ShowDialog() == WinForms.DialogResult.OK) {
 				if ((myStream = openFileDialog1.OpenFile()) != null) {
 					this.Refresh();
+					// Rows are found by table index below, so the grid shows them all; the poll
+					// thread sets the filter again.
+					dtRegisters.DefaultView.RowFilter = "";
 					StreamReader sr = new StreamReader(myStream);
 					while ((line = sr.ReadLine()) != null) {
 						line = line.Trim();

@@ -452,7 +452,7 @@ namespace RenbeLor
                                             }
                                         }
 
-                                        if (tokens[1] == "HomeOffset")
+                                        if (tokens[1] == "HomeOffset32")
                                         {
                                             // 4096 counts equal 360 degrees, so a HomeOffset of
                                             // 1024 shows as 90.
@@ -539,7 +539,7 @@ namespace RenbeLor
                             columnTarget = "Target_Speed_Bin";
                             columnCommand = "Target_Speed_Ana_5V";
                             columnCommand2 = "Command_Speed";
-                            columnFactor = 4;
+                            columnFactor = Convert.ToDecimal(4.267);
                         }
                         else if (homeDoneMode == 40)
                         {
@@ -548,7 +548,7 @@ namespace RenbeLor
                             columnTarget = "Target_Torque_Bin";
                             columnCommand = "Target_Torque_Ana_5V";
                             columnCommand2 = "Command_Torque";
-                            columnFactor = 1;
+                            columnFactor = Convert.ToDecimal(327.67);
                         }
                         else
                         {
@@ -557,7 +557,7 @@ namespace RenbeLor
                             columnTarget = "Target_Pos_Bin";
                             columnCommand = "Target_Pos_Ana_5V";
                             columnCommand2 = "Command_Pos";
-                            columnFactor = 11;
+                            columnFactor = Convert.ToDecimal(11.378);
                         }
 
                         // A source register of 170 in event row 1 marks a file written by
@@ -725,6 +725,9 @@ namespace RenbeLor
                 var count = 0;
                 string line;
                 var parseErrors = new List<string>();
+                // The grid shows every row, so its rows match the table's; the poll thread of the
+                // Registers tab sets the filter again.
+                dtRegisters.DefaultView.RowFilter = "";
 
                 // Parse stream and write to registers
                 while ((line = stringReader.ReadLine()) != null)
@@ -757,8 +760,7 @@ namespace RenbeLor
                         }
 
                         // Registers are looked up by number in dtRegisters. The grid row at the
-                        // same index is then written, which depends on dataGridViewRegisters
-                        // showing the table in its own row order.
+                        // same index is then written.
                         var row = dtRegisters.Rows.Find(regNr);
 
                         var rowIndex = dtRegisters.Rows.IndexOf(row);

@@ -12,11 +12,11 @@ namespace RenbeLor
 
     public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle) {
       base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
-      // The grid creates this control from EditType below, so the cast holds as long as the two
-      // stay in step.
-      NumericUpDownEditingControl ctl = (NumericUpDownEditingControl)DataGridView.EditingControl;
+      // The grid creates this control from EditType below; Mono's text box cell puts its own text
+      // box in its place, which then edits the cell as text.
+      NumericUpDownEditingControl ctl = DataGridView.EditingControl as NumericUpDownEditingControl;
       // A null cell value starts the editor at 0.
-      ctl.Value = Convert.ToDecimal(this.Value);
+      if(ctl != null) ctl.Value = Convert.ToDecimal(this.Value);
     }
 
     public override Type EditType {
