@@ -151,7 +151,7 @@ namespace GarvoRio.Tests
                 OnUnit1(d => d.GetString(20, out serial));
                 Assert.Equal("SN-" + link.Length, serial.TrimEnd('\0'));
             }
-            finally { Close(form); }
+            finally { OnUnit1(d => d.SetString(20, "STUB-0001")); Close(form); }
         }
     }
 }

@@ -141,7 +141,7 @@ namespace GarvoRio.Tests
                 Assert.Equal("Date; Time; MotorPosition; MotorSpeed; MotorTorque; RampSpeed", Lines(path)[0]);
                 Assert.True(Lines(path).Skip(1).Any(l => !l.EndsWith("; 0; 0; 0")), "the move itself is logged");
                 Assert.Equal($"{26.5:F1} °C", Get<Label>(form, "labelRunTempValue").Text);
-                Assert.Equal("0 rpm", Get<Label>(form, "labelRunSpeedValue").Text);
+                Assert.True(WaitFor(() => Get<Label>(form, "labelRunSpeedValue").Text == "0 rpm"));
 
                 Click(form, "buttonRunStop");
                 Assert.Equal(0, Reg(form, 400));
