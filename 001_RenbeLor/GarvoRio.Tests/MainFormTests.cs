@@ -28,5 +28,28 @@ namespace GarvoRio.Tests
             }
             finally { Close(form); }
         }
+
+        [Theory]
+        [InlineData("motorManualToolStripMenuItem", "MotorManual.pdf")]
+        [InlineData("softwareManualToolStripMenuItem", "ToolManual.pdf")]
+        public void HelpMenuHandsTheManualsAddressToTheOpener(string item, string manual)
+        {
+            // A stand-in opener in the PATH records the address it is given.
+            string bin = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "garvorio-opener");
+            string opened = System.IO.Path.Combine(bin, "opened.txt");
+            System.IO.Directory.CreateDirectory(bin);
+            System.IO.File.Delete(opened);
+            System.IO.File.WriteAllText(System.IO.Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" > " + opened + "\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + bin + "/xdg-open").WaitForExit();
+            string path = System.Environment.GetEnvironmentVariable("PATH");
+            System.Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            var form = ShowForm();
+            try
+            {
+                Get<ToolStripMenuItem>(form, item).PerformClick();
+                Assert.True(WaitFor(() => System.IO.File.Exists(opened) && System.IO.File.ReadAllText(opened).Trim().EndsWith("/" + manual)));
+            }
+            finally { System.Environment.SetEnvironmentVariable("PATH", path); Close(form); }
+        }
     }
 }
