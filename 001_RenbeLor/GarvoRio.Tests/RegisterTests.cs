@@ -13,15 +13,6 @@ namespace GarvoRio.Tests
     /// <summary>Jobs 5 and 6 through the Registers tab, and the register access they rest on.</summary>
     public class RegisterTests
     {
-        static RenbeLor.MainForm ShowConnected()
-        {
-            var form = ShowForm();
-            Get<RadioButton>(form, "radioButton_usb").Checked = true;
-            Click(form, "buttonConnect");
-            Assert.NotNull(Get<DalleNoDevice>(form, "device").registerMap);
-            return form;
-        }
-
         static DataGridViewRow Row(DataGridView grid, string name) =>
             grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["register_name"].Value == name);
 

@@ -36,6 +36,16 @@ namespace GarvoRio.Tests
             return form;
         }
 
+        /// <summary>Shows the form and connects it over USB to the unit at address 1.</summary>
+        public static RenbeLor.MainForm ShowConnected()
+        {
+            var form = ShowForm();
+            Get<RadioButton>(form, "radioButton_usb").Checked = true;
+            Click(form, "buttonConnect");
+            Assert.StartsWith("Connected to USB", Get<ToolStripStatusLabel>(form, "toolStripStatusLabelConnection").Text);
+            return form;
+        }
+
         public static void Close(Form form)
         {
             // Stops the polling threads through the form's own closing path.

@@ -18,10 +18,7 @@ namespace GarvoRio.Tests
         /// <summary>Connects over USB and puts the unit back to its factory settings at position 0.</summary>
         internal static MainForm Connect()
         {
-            var form = ShowForm();
-            Get<RadioButton>(form, "radioButton_usb").Checked = true;
-            Click(form, "buttonConnect");
-            Assert.StartsWith("Connected to USB", Get<ToolStripStatusLabel>(form, "toolStripStatusLabelConnection").Text);
+            var form = ShowConnected();
             Device(form).Mode(7);
             Device(form).Set32(200, 0);
             return form;

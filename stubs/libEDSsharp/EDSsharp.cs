@@ -13,14 +13,12 @@ namespace libEDSsharp
     public enum DataType
     {
         UNKNOWN = 0,
-        BOOLEAN = 0x0001,
         INTEGER8 = 0x0002,
         INTEGER16 = 0x0003,
         INTEGER32 = 0x0004,
         UNSIGNED8 = 0x0005,
         UNSIGNED16 = 0x0006,
         UNSIGNED32 = 0x0007,
-        REAL32 = 0x0008,
         VISIBLE_STRING = 0x0009,
     }
 
