@@ -3,7 +3,7 @@
  * servo motors. It simulates one or more units on a bus so that GarvoRio runs on a
  * machine without the motor. It is NOT the vendor's code: it is written only from
  * the callers (MelteRix/DalleNoContext.cs, DalleNoDevice.cs, DalleNoCommon.cs) and
- * the register map in shared/REGISTERS.md.
+ * the register map of the register files in 001_RenbeLor/data.
  *
  * Build (Mono maps DllImport("DalleNoAPI.dll") to libDalleNoAPI.so beside the exe):
  *   gcc -shared -fPIC -O2 -o libDalleNoAPI.so stubs/DalleNoAPI.c -lpthread
@@ -37,7 +37,7 @@ typedef enum {
 
 enum { CTX_MODBUS = 0, CTX_USB = 1, CTX_CAN = 2 };
 
-/* Register addresses used by the simulation (REGISTERS.md). */
+/* Register addresses used by the simulation (the register files in 001_RenbeLor/data). */
 enum {
     R_ADDRESS = 50, R_INPUT = 145, R_ANALOG1 = 170,
     R_POS = 200, R_SPEED = 202, R_TORQUE = 203, R_TORQUE_MAX = 204,

@@ -71,9 +71,7 @@ namespace GarvoRio.Tests
                 Get<ComboBox>(form, "comboBoxPCBAmotorType").SelectedItem = "DN17-24";
                 Get<Label>(form, "labelPCBAicd3cmdPath").Text = icd3cmd;
                 Get<Label>(form, "labelPCBAhexfilePath").Text = '"' + hexFile + '"';
-                // The PCBA page that Production start selects is not made visible on Mono until a
-                // tab is clicked, so its handlers are called as the clicks would.
-                Call(form, "buttonPCBAstart_Click", form, EventArgs.Empty);
+                Click(form, "buttonPCBAstart");
                 Assert.True(WaitFor(() => Log(form, "richTextBoxPCBAHexTest").Contains(outcome)), Log(form, "richTextBoxPCBAHexTest"));
                 string log = Log(form, "richTextBoxPCBAHexTest");
                 Assert.StartsWith("/P33EP128MC502 /F\"" + hexFile + "\" /M /L", log);

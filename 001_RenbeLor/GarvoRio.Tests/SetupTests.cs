@@ -78,6 +78,29 @@ namespace GarvoRio.Tests
         }
 
         [Fact]
+        public void UsedBoxLocksItsOwnModesTargetSoAnotherModeStillWrites()
+        {
+            var form = Connect();
+            try
+            {
+                Select(form, "tabSetup");
+                Get<ComboBox>(form, "comboBoxSetup_HomingMode").SelectedIndex = 0;
+                Get<ComboBox>(form, "comboBoxSetup_ControllMode").SelectedIndex = 2;
+                var grid = Get<DataGridView>(form, "dataGridView_Setup");
+                grid.Rows[2].Cells["Used_Torque"].Value = false;
+                Assert.True(grid.Rows[2].Cells["Target_Torque_Bin"].ReadOnly);
+                Assert.Null(grid.Rows[2].Cells["Target_Torque_Bin"].Value);
+                Assert.Equal("0", grid.Rows[2].Cells["Target_Pos_Bin"].Value.ToString());
+
+                SetControl(form, 0, 0, 1, "Target_Pos_Bin", 90);
+                Click(form, "button_Setup_WriteControlToMotor");
+                Assert.Equal(1024, Reg(form, 512, true));
+                Assert.Equal(21, Reg(form, 778));
+            }
+            finally { Close(form); }
+        }
+
+        [Fact]
         public void LoadingRegisterLinesSkipsMalformedAndUnknownLinesAndWritesTheRest()
         {
             var form = Connect();

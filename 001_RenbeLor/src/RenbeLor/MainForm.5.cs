@@ -326,8 +326,9 @@ namespace RenbeLor
             }
             else
             {
+                var status = string.Format(stringStatusNotFound, context.desription);
                 Disconnect();
-                toolStripStatusLabelConnection.Text = string.Format(stringStatusNotFound, context.desription);
+                toolStripStatusLabelConnection.Text = status;
 
                 // No device found, so the update thread must not be treated as running.
                 threadUpdateStartRun = false;
@@ -683,8 +684,9 @@ namespace RenbeLor
             // connection.
             if (result != MelteRix.SmResult.RESULT_OK)
             {
+                var status = string.Format("Failed to connect to {0} address {1}", context.desription, device.deviceAddress);
                 Disconnect();
-                toolStripStatusLabelConnection.Text = string.Format("Failed to connect to {0} address {1}", context.desription, device.deviceAddress);
+                toolStripStatusLabelConnection.Text = status;
                 toolStripStatusLabelConnection.ForeColor = colorDisabled;
             }
             else

@@ -404,7 +404,7 @@ namespace RenbeLor
         #region private void Setup_Control_Checkbox_Checker()
         private void Setup_Control_Checkbox_Checker()
         {
-            // Checkbox columns 1-3 control the value columns 10-12. An unchecked box greys out its
+            // Checkbox columns 1-3 control the target columns 12-14. An unchecked box greys out its
             // column, locks it and clears its value. A checked box unlocks the column and fills an
             // empty cell with "0".
             for (int i = 1; i < 4; i++)
@@ -415,18 +415,18 @@ namespace RenbeLor
                     DataGridViewCheckBoxCell checkBoxCell = (DataGridViewCheckBoxCell)row.Cells[i];
                     if (Convert.ToBoolean(checkBoxCell.Value))
                     {
-                        dataGridView_Setup.Rows[index].Cells[i + 9].Style.BackColor = System.Drawing.Color.White;
-                        dataGridView_Setup.Rows[index].Cells[i + 9].ReadOnly = false;
-                        if (dataGridView_Setup.Rows[index].Cells[i + 9].Value == null)
+                        dataGridView_Setup.Rows[index].Cells[i + 11].Style.BackColor = System.Drawing.Color.White;
+                        dataGridView_Setup.Rows[index].Cells[i + 11].ReadOnly = false;
+                        if (dataGridView_Setup.Rows[index].Cells[i + 11].Value == null)
                         {
-                            dataGridView_Setup.Rows[index].Cells[i + 9].Value = "0";
+                            dataGridView_Setup.Rows[index].Cells[i + 11].Value = "0";
                         }
                     }
                     else
                     {
-                        dataGridView_Setup.Rows[index].Cells[i + 9].Style.BackColor = System.Drawing.Color.LightGray;
-                        dataGridView_Setup.Rows[index].Cells[i + 9].ReadOnly = true;
-                        dataGridView_Setup.Rows[index].Cells[i + 9].Value = null;
+                        dataGridView_Setup.Rows[index].Cells[i + 11].Style.BackColor = System.Drawing.Color.LightGray;
+                        dataGridView_Setup.Rows[index].Cells[i + 11].ReadOnly = true;
+                        dataGridView_Setup.Rows[index].Cells[i + 11].Value = null;
                     }
                     index++;
                 }

@@ -523,11 +523,11 @@ namespace RenbeLor
                         fileStream.Close();
 
                         // Without a HomeDoneMode line, the value comes from the source data of
-                        // event row 20, which is where Event_Control_Bin and Event_Control_Ana put
+                        // event row 19, which is where Event_Control_Bin and Event_Control_Ana put
                         // the control-mode code.
                         if (homeDoneMode == -1)
                         {
-                            homeDoneMode = EventSettings.getEventSrcData(20);
+                            homeDoneMode = EventSettings.getEventSrcData(19);
                         }
 
                         // 33 selects speed and 40 selects torque. Anything else, including no
@@ -620,8 +620,8 @@ namespace RenbeLor
                                         // values were written in the same order as the events, so
                                         // counter i pairs the nth such row with seqTargets[n].
                                         dataGridView_Setup.Rows[EventSettings.getEventTrgData(regnr)].Cells[columnTarget].Value = Convert.ToInt64( Convert.ToDecimal(seqTargets[i])/ columnFactor);
+                                        i = i + 1;
                                     }
-                                    i = i + 1;
                                 
                                 }
                             }
@@ -885,11 +885,11 @@ namespace RenbeLor
             }
 
             // Row 20 is written with source data 0 here, while the analog version writes 1.
-            // Setup_Load reads this field as the control-mode fallback.
             EventSettings.updateEventRow(20, 145, "NOR", 65531, "None", "Edge", 0, "Value", 0, 400);
 
             // In the first homing mode, rows 18 and 19 run on the same trigger and write 0 to
-            // register 200 and errorReg to 400. In other modes, only row 19 writes 70 to 400.
+            // register 200 and errorReg to 400. Setup_Load reads row 19's source data as the
+            // control-mode fallback. In other modes, only row 19 writes 70 to 400.
             if (comboBoxSetup_HomingMode.SelectedItem.ToString().Trim() == stringSetupHomingMode[0])
             {
 
