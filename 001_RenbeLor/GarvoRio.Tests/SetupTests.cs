@@ -90,6 +90,8 @@ namespace GarvoRio.Tests
                 grid.Rows[2].Cells["Used_Torque"].Value = false;
                 Assert.True(grid.Rows[2].Cells["Target_Torque_Bin"].ReadOnly);
                 Assert.Null(grid.Rows[2].Cells["Target_Torque_Bin"].Value);
+                Assert.Equal(System.Drawing.Color.LightGray, grid.Rows[2].Cells["Target_Torque_Bin"].Style.BackColor);
+                Assert.Equal(System.Drawing.Color.White, grid.Rows[1].Cells["Target_Torque_Bin"].Style.BackColor);
                 Assert.Equal("0", grid.Rows[2].Cells["Target_Pos_Bin"].Value.ToString());
 
                 SetControl(form, 0, 0, 1, "Target_Pos_Bin", 90);

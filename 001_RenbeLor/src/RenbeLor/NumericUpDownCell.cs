@@ -19,6 +19,14 @@ namespace RenbeLor
       if(ctl != null) ctl.Value = Convert.ToDecimal(this.Value);
     }
 
+    public override object Clone() {
+      // Mono's clone shares the template's style with every cell of the column, so the colour
+      // set last on one cell would show on all; each clone takes its own copy.
+      NumericUpDownCell cell = (NumericUpDownCell)base.Clone();
+      cell.Style = new DataGridViewCellStyle(this.Style);
+      return cell;
+    }
+
     public override Type EditType {
       get	{
         return typeof(NumericUpDownEditingControl);
