@@ -3,7 +3,8 @@
  * servo motors. It simulates one or more units on a bus so that GarvoRio runs on a
  * machine without the motor. It is NOT the vendor's code: it is written only from
  * the callers (MelteRix/DalleNoContext.cs, DalleNoDevice.cs, DalleNoCommon.cs) and
- * the register map of the register files in 001_RenbeLor/data.
+ * the register map of the register files in 001_RenbeLor/data, with register 142
+ * (analog full scale in 1/100 V, 0 = 5 V) that the Start tab reads by number.
  *
  * Build (Mono maps DllImport("DalleNoAPI.dll") to libDalleNoAPI.so beside the exe):
  *   gcc -shared -fPIC -O2 -o libDalleNoAPI.so stubs/DalleNoAPI.c -lpthread
@@ -76,7 +77,7 @@ enum { T_U16 = 1, T_I16, T_I32, T_STR };
 
 static const struct { int addr, n, type; } reg_map[] = {
     {1, 3, T_U16}, {10, 1, T_STR}, {20, 1, T_STR}, {50, 1, T_U16 | PARAM},
-    {100, 1, T_U16}, {101, 2, T_I16}, {145, 1, T_U16},
+    {100, 1, T_U16}, {101, 2, T_I16}, {142, 1, T_U16 | PARAM}, {145, 1, T_U16},
     {150, 8, T_U16 | PARAM}, {160, 1, T_U16 | PARAM}, {170, 4, T_U16},
     {200, 1, T_I32}, {202, 2, T_I16}, {204, 1, T_I16 | PARAM},
     {300, 7, T_U16 | PARAM}, {320, 1, T_I16}, {321, 4, T_I16 | PARAM},

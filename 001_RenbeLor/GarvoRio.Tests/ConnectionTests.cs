@@ -101,6 +101,16 @@ namespace GarvoRio.Tests
                 device.Set16(100, 1250);
                 try { Assert.True(WaitFor(() => Texts(form, "labelStartVoltageValue")[0] == "12.5 V")); }
                 finally { device.Set16(100, 2400); }
+
+                // Register 142 holds the analog full scale in 1/100 V, read as the poll starts.
+                device.Set16(142, 330);
+                try
+                {
+                    UnitAtWorkTests.Select(form, "tabRegisters");
+                    UnitAtWorkTests.Select(form, "tabStart");
+                    Assert.True(WaitFor(() => Texts(form, "startAnalog2")[0] == "0.17 V"), Texts(form, "startAnalog2")[0]);
+                }
+                finally { device.Set16(142, 0); }
             }
             finally { Close(form); }
         }

@@ -187,6 +187,10 @@ namespace GarvoRio.Tests
             var e = new SmTriggerAndEvent();
             Event.convertEventControlRegister((ushort)word, ref e);
             Assert.Equal(new[] { trgOper, filter, type, evOper }, new[] { e.Trg.Oper, e.Trg.Filter, e.Trg.TriggerType, e.Event.Oper });
+            // The Setup tab reads a saved row back as text.
+            var saved = new Event();
+            saved.setEventControl(1, word);
+            Assert.Equal(new[] { trgOper, filter, type, evOper }, saved.eventControlInterpreter(1));
         }
 
         [Fact]
@@ -195,7 +199,8 @@ namespace GarvoRio.Tests
             // A register file of the test's own, its event registers at other addresses; "test" is
             // no NN.NN version, so the version list never shows it.
             string file = "PrinoNo_ptest.dat", csv = Path.GetTempFileName();
-            File.WriteAllText(file, "#reg;name;type;selectable\n5;Speed;uns16;1\n9;Out;uns16;1\n" + string.Concat(
+            // An empty line and an indented comment are skipped.
+            File.WriteAllText(file, "#reg;name;type;selectable\n\n  # speed\n5;Speed;uns16;1\n9;Out;uns16;1\n" + string.Concat(
                 new[] { "EventControl", "EventTrgReg", "EventTrgData", "EventSrcReg", "EventSrcData", "EventDstReg" }
                 .SelectMany((name, g) => Enumerable.Range(1, 20).Select(n => $"{1000 + 100 * g + n};{name}{n};uns16;0\n"))));
             try
@@ -216,6 +221,10 @@ namespace GarvoRio.Tests
                 Assert.Equal(new object[] { 5, "<", 300, "None", "Repeat", 0, "Value", 1, 9 }, new object[] {
                     back[2].Trg.Reg, back[2].Trg.Oper, back[2].Trg.Data, back[2].Trg.Filter, back[2].Trg.TriggerType,
                     back[2].Event.SrcReg, back[2].Event.Oper, back[2].Event.SrcData, back[2].Event.DstReg });
+
+                // The same map takes the definition again, as a fresh one.
+                Utils.FileHandler.ReadNewRegistersDefinition("test", program.registerDefinitions);
+                Assert.Equal(1503, program.registerDefinitions.regNameToAdr["EventDstReg3"]);
             }
             finally { File.Delete(file); File.Delete(csv); }
         }

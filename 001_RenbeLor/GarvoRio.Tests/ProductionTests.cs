@@ -90,6 +90,24 @@ namespace GarvoRio.Tests
             finally { Close(form); }
         }
 
+        [Fact]
+        public void ProgramPcbaTakesMoreErrorOutputThanAPipeHolds()
+        {
+            // A tool of the test's own that writes 200 kB to its error stream before it ends.
+            string tool = Path.Combine(Path.GetTempPath(), "garvorio_noisy_icd3cmd");
+            File.WriteAllText(tool, "#!/bin/sh\nhead -c 200000 /dev/zero | tr '\\0' e >&2\necho done\nexit 1\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + tool).WaitForExit();
+            var form = ShowForm("Production");
+            try
+            {
+                Get<Label>(form, "labelPCBAicd3cmdPath").Text = tool;
+                Click(form, "buttonPCBAstart");
+                Assert.True(WaitFor(() => Log(form, "richTextBoxPCBAHexTest").Contains("Programming of PCBA failed!")));
+                Assert.Contains("done" + Environment.NewLine + "eeee", Log(form, "richTextBoxPCBAHexTest"));
+            }
+            finally { Close(form); File.Delete(tool); }
+        }
+
         [Theory]
         [InlineData("buttonPCBATestPCBAJig_Click", 301, "PCBA test passed OK!")]
         [InlineData("buttonPCBATestPCBAStandalone_Click", 300, "Additional information; 'The test found no fault'")]
@@ -138,6 +156,11 @@ namespace GarvoRio.Tests
                 Get<RadioButton>(form, link).Checked = true;
                 Get<TextBox>(form, "textBoxCalibTestSerialNumber").Text = "SN-" + link.Length;
                 Click(form, "buttonCalibTestStart");
+                // Stopped and started again at once, the new run waits for the old one to end.
+                Assert.True(WaitFor(() => Log(form, "richTextBoxCalibTestLog").Contains("Calibration starts")));
+                Click(form, "buttonCalibTestStart");
+                Get<TextBox>(form, "textBoxCalibTestSerialNumber").Text = "SN-" + link.Length;
+                Click(form, "buttonCalibTestStart");
                 Assert.True(WaitFor(() => Log(form, "richTextBoxCalibTestLog").Contains("Test ") && !Get<bool>(form, "threadCalibTestRunning"), 40000));
                 string log = Log(form, "richTextBoxCalibTestLog");
                 Assert.Contains("Calibration ended", log);
@@ -150,6 +173,21 @@ namespace GarvoRio.Tests
                 Assert.Equal("SN-" + link.Length, serial.TrimEnd('\0'));
             }
             finally { OnUnit1(d => d.SetString(20, "STUB-0001")); Close(form); }
+        }
+
+        [Fact]
+        public void CalibrationTestLeavesAConnectionThatAnotherTabOpened()
+        {
+            var form = ShowConnected();
+            try
+            {
+                Get<TabControl>(form, "tabControlMain").SelectedTab = Get<TabPage>(form, "tabPageCalibTest");
+                Click(form, "buttonCalibTestStart");
+                Assert.True(WaitFor(() => Log(form, "richTextBoxCalibTestLog").Contains("Test failed!") && !Get<bool>(form, "threadCalibTestRunning")));
+                Assert.Contains("A motor is already connected", Log(form, "richTextBoxCalibTestLog"));
+                Assert.True(Get<DalleNoDevice>(form, "device").isOpen);
+            }
+            finally { Close(form); }
         }
     }
 }

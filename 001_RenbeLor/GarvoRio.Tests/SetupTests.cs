@@ -85,6 +85,7 @@ namespace GarvoRio.Tests
             {
                 Select(form, "tabSetup");
                 Get<ComboBox>(form, "comboBoxSetup_HomingMode").SelectedIndex = 0;
+                Get<ComboBox>(form, "comboBoxSetup_TriggerMode").SelectedIndex = 0;
                 Get<ComboBox>(form, "comboBoxSetup_ControllMode").SelectedIndex = 2;
                 var grid = Get<DataGridView>(form, "dataGridView_Setup");
                 grid.Rows[2].Cells["Used_Torque"].Value = false;
@@ -93,6 +94,13 @@ namespace GarvoRio.Tests
                 Assert.Equal(System.Drawing.Color.LightGray, grid.Rows[2].Cells["Target_Torque_Bin"].Style.BackColor);
                 Assert.Equal(System.Drawing.Color.White, grid.Rows[1].Cells["Target_Torque_Bin"].Style.BackColor);
                 Assert.Equal("0", grid.Rows[2].Cells["Target_Pos_Bin"].Value.ToString());
+
+                // A fraction typed into a used target is refused, and the cell keeps its number.
+                grid.CurrentCell = grid.Rows[1].Cells["Target_Torque_Bin"];
+                Assert.True(grid.BeginEdit(true));
+                grid.EditingControl.Text = "1.5";
+                grid.EndEdit();
+                Assert.Equal("0", grid.Rows[1].Cells["Target_Torque_Bin"].Value.ToString());
 
                 SetControl(form, 0, 0, 1, "Target_Pos_Bin", 90);
                 Click(form, "button_Setup_WriteControlToMotor");

@@ -139,6 +139,9 @@ namespace GarvoRio.Tests
                 Assert.True(Lines(path).Skip(1).Any(l => !l.EndsWith("; 0; 0; 0")), "the move itself is logged");
                 Assert.Equal($"{26.5:F1} °C", Get<Label>(form, "labelRunTempValue").Text);
                 Assert.True(WaitFor(() => Get<Label>(form, "labelRunSpeedValue").Text == "0 rpm"));
+                // Pulse is the encoder target with select 1.
+                Pick(form, "comboBoxRunTargetSource", "Step/Direction");
+                Assert.Equal(6, Reg(form, 452));
 
                 Click(form, "buttonRunStop");
                 Assert.Equal(0, Reg(form, 400));
@@ -178,6 +181,12 @@ namespace GarvoRio.Tests
                 // A 32-bit channel records its low word, plotted as a signed 16-bit value.
                 Assert.Equal(40000 - 65536, y[0][499]);
                 Assert.True(WaitFor(() => Get<NumericUpDown>(form, "numericUpDownPosCurrent").Value == 40000));
+
+                // Without a unit a Go button starts nothing.
+                Select(form, "tabStart");
+                Click(form, "buttonConnect");
+                Call(form, "buttonPosStart_Click", Get<Button>(form, "buttonPosGo1"), EventArgs.Empty);
+                Assert.Same(position, Get<SmRecorder>(form, "position"));
             }
             finally { Close(form); }
         }

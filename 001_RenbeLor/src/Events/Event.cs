@@ -341,9 +341,9 @@ namespace Events
             string result2 = " ";
             string result3 = " ";
 
-            string valueInHex = EventControl.ToString("X");
-            // Only 4-digit hex values are decoded. A control word below 0x1000, where the event
-            // operator is "Always", yields all blanks.
+            string valueInHex = EventControl.ToString("X4");
+            // The word is padded to 4 hex digits, so one below 0x1000, where the event operator is
+            // "Always", decodes too. Only a word above 0xFFFF yields all blanks.
             if (valueInHex.ToCharArray().Count() == 4)
             {
                 var destOper =      "0123456789ABCDEF".IndexOf(valueInHex[0]);

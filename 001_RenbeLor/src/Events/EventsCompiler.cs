@@ -33,7 +33,7 @@ namespace Events
             {
                 if (Linker.EventsLinker.CheckForIntOverFlow(e))
                 {
-                    result += "Integer overflow in trigger/event with ID " + e.ID_oneIndexed;
+                    result += "Integer overflow in trigger/event with ID " + e.ID_oneIndexed + " \n ";
                     problemWithProgram = false;
                 }
             }

@@ -328,9 +328,9 @@ namespace MelteRix
                     {
                         deviceAddress = this._deviceAddress;
                     }
-                    // The bridge read runs on a worker task so a unit that does not answer cannot
-                    // block the caller; after 100 ms RESULT_ERROR is returned while the lock is
-                    // still released in finally.
+                    // The bridge read runs on a worker task; after 100 ms without an answer the
+                    // result is RESULT_ERROR, but the lock is released in finally only once the
+                    // native call has ended, so no later call shares the link with it.
                     System.Threading.Tasks.Task task = System.Threading.Tasks.Task.Run(() =>
                     {
                         result = SmBridgeGet16(
@@ -347,6 +347,7 @@ namespace MelteRix
                     {
                         // On timeout data stays 0, so callers must check the result before
                         // trusting the value.
+                        task.Wait();
                         return SmResult.RESULT_ERROR;
                     }
                     data = dataPtr[0];
@@ -454,10 +455,10 @@ namespace MelteRix
                 {
                     UInt16[] d = new UInt16[10];
                     byte[] data = new byte[20];
-                    // count limits characters, not bytes, to 20 before encoding into the 20-byte
-                    // buffer; unused bytes stay zero, so the device sees a zero-padded field.
-                    int count = (str.Length <= 20) ? str.Length : 20;
-                    Encoding.UTF8.GetBytes(str, 0, count, data, 0);
+                    // At most 20 encoded bytes fill the 20-byte buffer, whatever the characters
+                    // take; unused bytes stay zero, so the device sees a zero-padded field.
+                    byte[] encoded = Encoding.UTF8.GetBytes(str);
+                    Array.Copy(encoded, data, Math.Min(encoded.Length, 20));
                     for (int n = 0; n < 10; n++)
                     {
                         // Packs two bytes per register, low byte first, the same order GetString
@@ -539,8 +540,8 @@ namespace MelteRix
                         temp_res1 = this.Get16(50, out temp_val, 0);
                         if(temp_res1 != SmResult.RESULT_OK)
                         {
-                            // The handle opened above stays open on this path, so isOpen is true
-                            // although RESULT_ERROR is returned.
+                            // The handle opened above is closed, so the object is left not open.
+                            this.Close();
                             this._deviceAddress = 0;
                             this._usbAddress = 0;
                             return SmResult.RESULT_ERROR;

@@ -384,13 +384,17 @@ namespace RenbeLor
         void buttonCalibTestStart_Click(Object sender, EventArgs e)
         {
                 // The same button starts the test and asks a running test to stop. Stopping only
-                // clears the flag, and the worker exits at its next loop check.
+                // clears the flag, and the worker exits at its next loop check; a new start waits
+                // for that exit, so two workers never share the context.
                 if (!threadCalibTestRunning)
                 {
+                    threadRunCalibTest?.Join();
                     richTextBoxCalibTestLog.Clear();
-                    // The port name is copied on the UI thread because the worker thread uses it
-                    // when it opens the connection.
+                    // The port name, link and serial number are copied on the UI thread because
+                    // the worker thread uses them when it opens the connection.
                     ComPortCalibTest = comPortCalibTest.CodedText;
+                    SerialPortCalibTest = radioButtonCalibTestSerialPort.Checked;
+                    SerialNumberCalibTest = textBoxCalibTestSerialNumber.Text;
                     threadRunCalibTest = new Thread(threadRunCalibTestFunc);
                     threadRunCalibTest.IsBackground = true;
                     threadRunCalibTest.Start();
@@ -430,15 +434,15 @@ namespace RenbeLor
             int moterCounter = 0;
             string serialNumber = "";
 
-            serialNumber = textBoxCalibTestSerialNumber.Text;
-            buttonCalibTestStart.BackColor = Color.Yellow;
+            serialNumber = SerialNumberCalibTest;
+            this.MayBeginInvoke(() => buttonCalibTestStart.BackColor = Color.Yellow);
             outPutString = outPutString + "*****************************************************" + Environment.NewLine;
 
             // The test runs only when no connection is open, so it never shares a link that
             // another tab opened.
             if (!context.isOpen)
             {
-                if (radioButtonCalibTestSerialPort.Checked == true)
+                if (SerialPortCalibTest == true)
                 {
                     // Serial links are opened at 57600 baud.
                     context.ContextModbusDevice(ComPortCalibTest, 57600);
@@ -498,7 +502,7 @@ namespace RenbeLor
                 }
                 if (problemFound)
                 {
-                    buttonCalibTestStart.BackColor = Color.Red;
+                    this.MayBeginInvoke(() => buttonCalibTestStart.BackColor = Color.Red);
                     outPutString = outPutString + "*****************************************************" + Environment.NewLine;
                     outPutString = outPutString + "Test failed!" + Environment.NewLine;
                 }
@@ -704,6 +708,11 @@ namespace RenbeLor
                                             calibStateMachine = "NoError";
                                         }
                                     }
+                                    else
+                                    {
+                                        outPutString = outPutString + "Failed to read Error register" + Environment.NewLine;
+                                        calibStateMachine = "ErrorFound";
+                                    }
                                 }
                                 else
                                 {
@@ -715,13 +724,13 @@ namespace RenbeLor
                             }
                             break;
                             case "NoError":
-                            buttonCalibTestStart.BackColor = Color.Green;
+                            this.MayBeginInvoke(() => buttonCalibTestStart.BackColor = Color.Green);
                             outPutString = outPutString + "*****************************************************" + Environment.NewLine;
                             outPutString = outPutString + "Test passed OK!" + Environment.NewLine;
                             testIsRunning = false;
                             break;
                         case "ErrorFound":
-                            buttonCalibTestStart.BackColor = Color.Red;
+                            this.MayBeginInvoke(() => buttonCalibTestStart.BackColor = Color.Red);
                             if (deviceCalibTest.Get16(415, out errorCode, 0) == 0)
                             {
                                 if (errorCode != 0)
@@ -752,12 +761,14 @@ namespace RenbeLor
                     System.Threading.Thread.Sleep(sleepTime);
                 }
                 // The mode is cleared on every exit from the loop, including stop requests and
-                // failures.
+                // failures. The context this test opened is destroyed, so the next test or PCBA
+                // read can open a fresh connection.
                 deviceCalibTest.Set16(400, 0);
+                context.Destroy();
             }
             else
             {
-                buttonCalibTestStart.BackColor = Color.Red;
+                this.MayBeginInvoke(() => buttonCalibTestStart.BackColor = Color.Red);
                 outPutString = "A motor is already connected" + Environment.NewLine;
                 outPutString = outPutString + "*****************************************************" + Environment.NewLine;
                 outPutString = outPutString + "Test failed!" + Environment.NewLine;
@@ -766,7 +777,7 @@ namespace RenbeLor
             // an end state.
             if (!threadCalibTestRunning)
             {
-                buttonCalibTestStart.BackColor = Color.Red;
+                this.MayBeginInvoke(() => buttonCalibTestStart.BackColor = Color.Red);
                 outPutString = outPutString + "Thread error, program is closing" + Environment.NewLine;
                 outPutString = outPutString + "*****************************************************" + Environment.NewLine;
                 outPutString = outPutString + "Test failed!" + Environment.NewLine;
@@ -778,9 +789,6 @@ namespace RenbeLor
                 richTextBoxCalibTestLog.ScrollToCaret();
                 outPutString = "";
             });
-            // The context is destroyed on every path, so the next test or PCBA read can open a
-            // fresh connection.
-            context.Destroy();
             threadCalibTestRunning = false;
         }
         #endregion
@@ -969,9 +977,10 @@ namespace RenbeLor
                                 numberOfTries++;
                                 System.Threading.Thread.Sleep(250);
                             }
-                            // Running out of tries still reads the error code, but the result then
-                            // counts as a problem even when the code is zero.
-                            if (numberOfTries >= maxErrors)
+                            // Running out of tries with the motor still in the mode still reads the
+                            // error code, but the result then counts as a problem even when the
+                            // code is zero.
+                            if (motorMode == (ushort)mode)
                             {
                                 text = text + "NOTE! Motor did not change from set mode in set time" + Environment.NewLine;
                                 forcedErrorChange = true;

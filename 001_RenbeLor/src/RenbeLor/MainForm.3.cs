@@ -43,6 +43,7 @@ namespace RenbeLor
             Refresh();
             if (File.Exists(labelPCBAicd3cmdPath.Text))
             {
+                p?.Dispose();
                 p = new Process();
 
                 p.StartInfo.FileName = labelPCBAicd3cmdPath.Text;
@@ -59,10 +60,12 @@ namespace RenbeLor
 
                 p.Start();
                 // Both streams are read to the end and the exit is awaited on the UI thread, so
-                // the window does not respond until programming ends.
+                // the window does not respond until programming ends. The error stream is read
+                // alongside, so a full error pipe cannot stall the tool.
+                var stdErrorRead = p.StandardError.ReadToEndAsync();
                 string stdOutput = p.StandardOutput.ReadToEnd();
                 richTextBoxPCBAHexTest.AppendText(stdOutput);
-                string stdError = p.StandardError.ReadToEnd();
+                string stdError = stdErrorRead.Result;
                 richTextBoxPCBAHexTest.AppendText(stdError);
                 richTextBoxPCBAHexTest.ScrollToCaret();
                 p.WaitForExit();
@@ -78,7 +81,7 @@ namespace RenbeLor
             {
                 outPutString += "*****************************************************" + Environment.NewLine;
                 outPutString += "Programming of PCBA passed OK!" + Environment.NewLine;
-                buttonPCBAstart.BackColor = Color.Green;
+                this.MayBeginInvoke(() => buttonPCBAstart.BackColor = Color.Green);
             }
             else
             {
@@ -86,10 +89,10 @@ namespace RenbeLor
                 outPutString += "An error have occured in icd3cmd.exe please check text above." + Environment.NewLine;
                 outPutString += "*****************************************************" + Environment.NewLine;
                 outPutString += "Programming of PCBA failed!" + Environment.NewLine;
-                buttonPCBAstart.BackColor = Color.Red;
+                this.MayBeginInvoke(() => buttonPCBAstart.BackColor = Color.Red);
             }
-            // Exited can be raised off the UI thread, so the log text is queued through
-            // MayBeginInvoke.
+            // Exited can be raised off the UI thread, so the colour and the log text are queued
+            // through MayBeginInvoke.
             this.MayBeginInvoke(delegate () 
             { 
                 richTextBoxPCBAHexTest.AppendText(outPutString); 
@@ -276,7 +279,8 @@ namespace RenbeLor
                 return;
             }
 
-            // check that there is nothing in event handler, print warning
+            // check that there is nothing in event handler, print warning. Without an open device
+            // nothing is set up or started.
             if (device != null && device.isOpen)
             { 
                 bool skip = false;
@@ -305,6 +309,8 @@ namespace RenbeLor
                     }
                 }
             }
+            else
+                return;
 
             //configure control
             threadUpdatePosInhibit = true;
@@ -353,8 +359,8 @@ namespace RenbeLor
             position.Initiate(trigger, armcond, mux, startOffset, nSamples);
             
             // Blocks the UI thread until the recorder reports recording, so the move below starts
-            // only after recording is running.
-            do { Thread.Sleep(maxErrors); } while (!position.isRecording);
+            // only after recording is running, or until the recorder has already finished.
+            do { Thread.Sleep(maxErrors); } while (!position.isRecording && !position.isFinished);
 
             Control btnParent = (Control)sender;
             NumericUpDown targetUpDown = (NumericUpDown)btnParent.Parent.Controls[btn.Tag.ToString()];

@@ -781,7 +781,7 @@ namespace RenbeLor {
 					break;
 				case RegTarget.Pulse:
 					// Pulse uses the encoder target with select 1, while a plain encoder uses
-					// select 0.
+					// select 0; the select is added to the target written below.
 					selected_target = RegTarget.Encoder;
 					div = 1;
 					sel = 1;
@@ -791,7 +791,7 @@ namespace RenbeLor {
 					return;
 			}
 			GetRegistry("TargetDiv").Write(device, div);
-			GetRegistry("TargetSelect").Write(device, (UInt16)selected_target);
+			GetRegistry("TargetSelect").Write(device, (UInt16)(selected_target + sel));
 		}
 	}
 }

@@ -466,7 +466,7 @@ namespace RenbeLor
             // Create temporary device object
             MelteRix.DalleNoDevice probe = new MelteRix.DalleNoDevice(context);
             // Start scan
-            for (int i = from; i >= 0; i--)
+            for (int i = from; i > 0; i--)
             {
                 if (checkDevice(i, probe))
                 {
@@ -777,12 +777,11 @@ namespace RenbeLor
                         // Position counts scaled by 11.378 per degree, about 4096 counts per
                         // revolution.
                         motorPosition = (motorPosition / 11.378);
-                        // Analog scale: counts per volt = 65535 / (reg 142 / 100), the division
-                        // being integer. With 500 (the fallback when reg 142 reads 0): 500 / 100 =
-                        // 5, range = 13107, so 65535 counts show as 5.00 V. A reg value below 100
-                        // gives an integer divisor of 0 and throws DivideByZeroException, which
-                        // the catch below turns into a silent thread exit.
-                        double range = (65535 / (temporaryRegValue / 100));
+                        // Analog scale: counts per volt = 65535 / (reg 142 / 100), reg 142 being the
+                        // full scale in 1/100 V. With 500 (the fallback when reg 142 reads 0): 500
+                        // / 100 = 5, range = 13107, so 65535 counts show as 5.00 V; 330 gives a
+                        // 3.30 V full scale.
+                        double range = (65535 / (temporaryRegValue / 100.0));
                         analog1 = analog1 / range;
                         analog2 = analog2 / range;
                         analog3 = analog3 / range;
@@ -834,7 +833,7 @@ namespace RenbeLor
             catch (System.Threading.ThreadAbortException)
             { return; }
             catch (Exception)
-            { return; }
+            { }
 
             // Send empty data
            this.MayBeginInvoke(delegate

@@ -50,9 +50,11 @@ namespace RenbeLor
             }
             
             // A fresh poll thread starts only when a device is open. Selecting another tab clears
-            // the run flag, and the old thread ends at its next loop check.
+            // the run flag, and the old thread ends at its next loop check; a new one waits for
+            // that end, so two never poll at once.
             if (e.TabPage.Text == "Start" && device.isOpen)
             {
+                threadUpdateStart?.Join();
                 threadUpdateStart = new System.Threading.Thread(threadUpdateStartFunc);
                 threadUpdateStart.IsBackground = true;
                 threadUpdateStartRun = true;

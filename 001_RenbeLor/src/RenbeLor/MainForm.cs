@@ -35,6 +35,8 @@ namespace RenbeLor
         string previousRegVerFromCombox = "";
         string currentRowFilter = "";
         string ComPortCalibTest = "";
+        bool SerialPortCalibTest = false;
+        string SerialNumberCalibTest = "";
         bool inhibitUpdateRegsFile = false;
         int inhibitUpdateRegsScroll = 0;
         // Polls of 250 ms; also the event row between rows 5 and 11 in Event_Control_Ana.
@@ -778,8 +780,8 @@ namespace RenbeLor
                 return;
             try
             {
-                Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(regPath);
-                key.SetValue(keyName, keyValue);
+                using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(regPath))
+                    key.SetValue(keyName, keyValue);
             }
             catch (Exception e)
             {
@@ -792,7 +794,8 @@ namespace RenbeLor
             Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(regPath);
             if (key == null)
                 return defaultValue;
-            return key.GetValue(keyName, defaultValue);
+            using (key)
+                return key.GetValue(keyName, defaultValue);
         }
 
         private int regKeyLoad(string keyName, int defaultValue = 0)

@@ -39,7 +39,7 @@ namespace RenbeLor
             comboBoxSetup_HomingDir.Items.Add(stringSetupHomingDir[0]);
             comboBoxSetup_HomingDir.Items.Add(stringSetupHomingDir[1]);
 
-            ComboRegLoad(comboBoxSetup_HomingDir, stringSetupHomingMode[0]);
+            ComboRegLoad(comboBoxSetup_HomingDir, stringSetupHomingDir[0]);
 
             NumericRegLoad(numericUpDownSetup_HomingOffset, 0);
             NumericRegLoad(numericUpDownSetup_HomingSpeed1, 200);

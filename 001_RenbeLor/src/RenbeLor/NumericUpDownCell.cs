@@ -27,6 +27,12 @@ namespace RenbeLor
       return cell;
     }
 
+    public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, System.ComponentModel.TypeConverter formattedValueTypeConverter, System.ComponentModel.TypeConverter valueTypeConverter) {
+      // Mono's text box hands back the text as typed. Only a whole number is taken, as the int
+      // value type asks; other text leaves the cell's value as it was.
+      return int.TryParse(formattedValue as string, out int typed) ? typed : this.Value;
+    }
+
     public override Type EditType {
       get	{
         return typeof(NumericUpDownEditingControl);

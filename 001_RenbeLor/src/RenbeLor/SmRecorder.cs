@@ -262,22 +262,24 @@ namespace RenbeLor {
         Array.Copy(tmp,  0,rawData[ch],500-offset,offset);
       }
 
-      yData = new double[numChannels][];
+      // Filled in a new array that replaces yData only once complete, so a plot or save on the GUI
+      // thread never meets a channel that is not filled yet.
+      double[][] yNew = new double[numChannels][];
       for( ch=0;ch<numChannels;ch++ ) {
-        yData[ch]=new double[500];
+        yNew[ch]=new double[500];
         switch ( smR[ch].data_type ) {
           case SmRegistry.IntTypes.int16:
           case SmRegistry.IntTypes.int32:
             for( int n=0;n<rawData[ch].Length;n++ ) {
               // Each raw sample is 16 bits, so signed types are reinterpreted as short, e.g.
               // 0xFFFF plots as -1.
-              yData[ch][n]=Convert.ToDouble((short)rawData[ch][n]);
+              yNew[ch][n]=Convert.ToDouble((short)rawData[ch][n]);
             }
             break;
           case SmRegistry.IntTypes.uns16:
           case SmRegistry.IntTypes.uns32:
             for( int n=0;n<rawData[ch].Length;n++ ) {
-              yData[ch][n]=Convert.ToDouble((ushort)rawData[ch][n]);
+              yNew[ch][n]=Convert.ToDouble((ushort)rawData[ch][n]);
             }
             break;
           default:
@@ -285,6 +287,7 @@ namespace RenbeLor {
             return;
         }
       }
+      yData = yNew;
 
     }
     private void PlotData( object sender=null, EventArgs e=null ) {
@@ -333,6 +336,8 @@ namespace RenbeLor {
 
       zgLines.AxisChange();
       zgLines.Size=new Size(topWindow.ClientRectangle.Width,topWindow.ClientRectangle.Height);
+      // A rescale keeps the size, so the graph is asked to redraw.
+      zgLines.Invalidate();
 
     }
 

@@ -251,9 +251,12 @@ namespace RenbeLor
                 try {
                     output = new StreamWriter(logFile, true);
                 } catch(Exception ex) {
-                    MessageBox.Show(ex.Message, "Write data to file",
+                    // Logging stops, so the failure is told once, and the box is shown on the GUI
+                    // thread, so this thread does not hold the lock while it is open.
+                    _loggingEnabled = false;
+                    this.topWindow.MayBeginInvoke(() => MessageBox.Show(ex.Message, "Write data to file",
                                     MessageBoxButtons.OK,
-                                    MessageBoxIcon.Warning);
+                                    MessageBoxIcon.Warning));
                     return;
                 }
 

@@ -84,7 +84,7 @@ namespace Utils
             AppendModbusData(file_path, dtRegisters, dtRegisterSelections);
 
             // Append CAN data
-            var can_file_path = file_path.Replace(".dat", ".eds");
+            var can_file_path = Path.ChangeExtension(file_path, ".eds");
             if (File.Exists(can_file_path))
             {
                 AppendCanData(can_file_path, dtRegisters);
@@ -233,10 +233,9 @@ namespace Utils
         {
             registerMap.regNameToAdr.Clear();
             registerMap.regAdrToName.Clear();
+            registerMap.regAdrToType.Clear();
             registerMap.regAdrToName.Add(0, "None");
             registerMap.regNameToAdr.Add("None", 0);
-            // regAdrToType is not cleared like the other two maps, so calling this twice on the
-            // same map throws on the duplicate key 0.
             registerMap.regAdrToType.Add(0, new SmRegisterDataTypeLabel(SmRegistry.IntTypes.uns16));
             
             registerMap.regVersion = regId;
@@ -253,11 +252,9 @@ namespace Utils
             while (!csvfile.EndOfStream)
             {
                 reading = csvfile.ReadLine();
-                // Trim returns a new string and the result is not used, so leading spaces stay.
-                reading.Trim();
-                // An empty line makes reading[0] throw. Duplicate names or addresses make Add
-                // throw.
-                if (reading[0] != '#')
+                reading = reading.Trim();
+                // Empty lines are skipped. Duplicate names or addresses make Add throw.
+                if (reading.Length > 0 && reading[0] != '#')
                 {
                     splitLine = reading.Split(';');
                     registerMap.regNameToAdr.Add(splitLine[1], UInt16.Parse(splitLine[0]));
