@@ -3,7 +3,7 @@
  * servo motors. It simulates one or more units on a bus so that GarvoRio runs on a
  * machine without the motor. It is NOT the vendor's code: it is written only from
  * the callers (MelteRix/DalleNoContext.cs, DalleNoDevice.cs, DalleNoCommon.cs) and
- * the register map of the register files in 001_RenbeLor/data, with register 142
+ * the register map of the register files in GarvoRio/data, with register 142
  * (analog full scale in 1/100 V, 0 = 5 V) that the Start tab reads by number.
  *
  * Build (Mono maps DllImport("DalleNoAPI.dll") to libDalleNoAPI.so beside the exe):
@@ -38,7 +38,7 @@ typedef enum {
 
 enum { CTX_MODBUS = 0, CTX_USB = 1, CTX_CAN = 2 };
 
-/* Register addresses used by the simulation (the register files in 001_RenbeLor/data). */
+/* Register addresses used by the simulation (the register files in GarvoRio/data). */
 enum {
     R_ADDRESS = 50, R_INPUT = 145, R_ANALOG1 = 170,
     R_POS = 200, R_SPEED = 202, R_TORQUE = 203, R_TORQUE_MAX = 204,
@@ -53,7 +53,7 @@ enum {
     R_EVT_SRC_REG = 740, R_EVT_SRC_DATA = 760, R_EVT_DST_REG = 780
 };
 
-/* RegStatus bits (MelteRix_.cs). */
+/* RegStatus bits (MelteRix/DalleNoEnums.cs). */
 enum {
     ST_INTERN = 0x0001, ST_MOVING = 0x0100, ST_REVERSE = 0x0200, ST_TARGET = 0x0400,
     ST_INPUTA = 0x1000, ST_INPUTB = 0x2000, ST_USER = 0xC000
