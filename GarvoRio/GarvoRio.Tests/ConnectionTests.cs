@@ -8,7 +8,7 @@ using static GarvoRio.Tests.TestSupport;
 
 namespace GarvoRio.Tests
 {
-    /// <summary>Jobs 2-4 through the Start tab's own handlers, and DalleNoDevice's rules.</summary>
+    /// <summary>Connect, scan and live status through the Start tab's own handlers, and DalleNoDevice's rules.</summary>
     public class ConnectionTests
     {
         static string Status(Form form) => Get<ToolStripStatusLabel>(form, "toolStripStatusLabelConnection").Text;

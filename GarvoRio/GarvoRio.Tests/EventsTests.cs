@@ -11,7 +11,7 @@ using static GarvoRio.Tests.TestSupport;
 namespace GarvoRio.Tests
 {
     /// <summary>
-    /// The Events tab (job 14): the grid, CSV file, porting between register versions, moving rows
+    /// The Events tab: the grid, CSV file, porting between register versions, moving rows
     /// and upload/download, and the rules under them. Handlers that open a file dialog or a
     /// message box are replaced by the calls they make.
     /// </summary>

@@ -9,7 +9,7 @@ using static GarvoRio.Tests.TestSupport;
 
 namespace GarvoRio.Tests
 {
-    /// <summary>The PCBA Test and Calib Test tabs of Production mode (jobs 15 to 17).</summary>
+    /// <summary>The PCBA Test and Calib Test tabs of Production mode.</summary>
     public class ProductionTests
     {
         static ProductionTests()

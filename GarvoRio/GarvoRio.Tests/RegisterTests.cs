@@ -10,7 +10,7 @@ using SmRegistry = PrinoNo.SmRegistry;
 
 namespace GarvoRio.Tests
 {
-    /// <summary>Jobs 5 and 6 through the Registers tab, and the register access they rest on.</summary>
+    /// <summary>The register table and register writes through the Registers tab, and the register access they rest on.</summary>
     public class RegisterTests
     {
         static DataGridViewRow Row(DataGridView grid, string name) =>

@@ -10,7 +10,7 @@ using static GarvoRio.Tests.TestSupport;
 namespace GarvoRio.Tests
 {
     /// <summary>
-    /// The tabs that make the unit move, record and store (jobs 8 to 13), run from the main form
+    /// The tabs that make the unit move, record and store, run from the main form
     /// connected over USB to the stand-in's unit at address 1.
     /// </summary>
     public class UnitAtWorkTests
