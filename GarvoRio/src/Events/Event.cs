@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using PrinoNo;
+using MelteRix;
 
 namespace Events
 {
@@ -78,7 +79,7 @@ namespace Events
         /// Static, so every Event instance shares one 20 x 6 table. Columns are control, trigger
         /// register, trigger data, source register, source data, destination.
         /// </summary>
-        private static int[,] savedEventList = new int[20, 6];
+        private static int[,] savedEventList = new int[DalleNoCommon.numberOfEvents, 6];
 
 
      
@@ -120,10 +121,7 @@ namespace Events
         {
             return savedEventList[RowIndex - 1, 4];
         }
-        /// <summary>
-        /// Despite the set prefix, this overload reads the destination register.
-        /// </summary>
-        public int setEventDstReg(int RowIndex)    //GetDestination
+        public int getEventDstReg(int RowIndex)    //GetDestination
         {
             return savedEventList[RowIndex - 1, 5];
         }
@@ -170,7 +168,7 @@ namespace Events
 
         public void resetEvent ()
         {
-            for (int eventsCount = 0; eventsCount < 20; eventsCount++)
+            for (int eventsCount = 0; eventsCount < DalleNoCommon.numberOfEvents; eventsCount++)
             {
                 savedEventList[eventsCount, 0] = 0;
                 savedEventList[eventsCount, 1] = 0;
@@ -185,7 +183,7 @@ namespace Events
         /// <summary>
         /// This indexes with RowIndex + 1, not - 1 like the public methods.
         /// </summary>
-        private void getRow(int RowIndex, int TriggerRegister, string TriggerOperator, int Triggervalue, string TriggerFilter, string TriggerType, int Register, string Operator, int Value, int Destination)
+        private void setRow(int RowIndex, int TriggerRegister, string TriggerOperator, int Triggervalue, string TriggerFilter, string TriggerType, int Register, string Operator, int Value, int Destination)
         {
             savedEventList[RowIndex + 1, 0] = eventControlCalculator(TriggerOperator, TriggerFilter, TriggerType, Operator);
             savedEventList[RowIndex + 1, 1] = TriggerRegister;
@@ -203,32 +201,32 @@ namespace Events
         {
             string SMEventRegisters = null;
             
-            for (int EventRegCount = 0; EventRegCount < 20; EventRegCount++)  //idx:680 - 699
+            for (int EventRegCount = 0; EventRegCount < DalleNoCommon.numberOfEvents; EventRegCount++)  //idx:680 - 699
             {
                 SMEventRegisters = SMEventRegisters + Environment.NewLine +
                     (680 + EventRegCount) + ";" + EventControl[EventRegCount] + ";" + "uns16" + ";" + savedEventList[EventRegCount, 0];
             }
-            for (int EventRegCount = 0; EventRegCount < 20; EventRegCount++)  //idx:700 - 719
+            for (int EventRegCount = 0; EventRegCount < DalleNoCommon.numberOfEvents; EventRegCount++)  //idx:700 - 719
             {
                 SMEventRegisters = SMEventRegisters + Environment.NewLine +
                     (700 + EventRegCount) + ";" + EventTrgReg[EventRegCount] + ";" + "uns16" + ";" + savedEventList[EventRegCount, 1];
             }
-            for (int EventRegCount = 0; EventRegCount < 20; EventRegCount++)  //idx:720 - 739
+            for (int EventRegCount = 0; EventRegCount < DalleNoCommon.numberOfEvents; EventRegCount++)  //idx:720 - 739
             {
                 SMEventRegisters = SMEventRegisters + Environment.NewLine +
                     (720 + EventRegCount) + ";" + EventTrgData[EventRegCount] + ";" + "uns16" + ";" + savedEventList[EventRegCount, 2];
             }
-            for (int EventRegCount = 0; EventRegCount < 20; EventRegCount++)  //idx:740 - 759
+            for (int EventRegCount = 0; EventRegCount < DalleNoCommon.numberOfEvents; EventRegCount++)  //idx:740 - 759
             {
                 SMEventRegisters = SMEventRegisters + Environment.NewLine +
                     (740 + EventRegCount) + ";" + EventSrcReg[EventRegCount] + ";" + "uns16" + ";" + savedEventList[EventRegCount, 3];
             }
-            for (int EventRegCount = 0; EventRegCount < 20; EventRegCount++)  //idx:760 - 779
+            for (int EventRegCount = 0; EventRegCount < DalleNoCommon.numberOfEvents; EventRegCount++)  //idx:760 - 779
             {
                 SMEventRegisters = SMEventRegisters + Environment.NewLine +
                     (760 + EventRegCount) + ";" + EventSrcData[EventRegCount] + ";" + "uns16" + ";" + savedEventList[EventRegCount, 4];
             }
-            for (int EventRegCount = 0; EventRegCount < 20; EventRegCount++)  //idx:780 - 799
+            for (int EventRegCount = 0; EventRegCount < DalleNoCommon.numberOfEvents; EventRegCount++)  //idx:780 - 799
             {
                 SMEventRegisters = SMEventRegisters + Environment.NewLine +
                     (780 + EventRegCount) + ";" + EventDstReg[EventRegCount] + ";" + "uns16" + ";" + savedEventList[EventRegCount, 5];

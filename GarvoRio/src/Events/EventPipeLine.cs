@@ -17,8 +17,8 @@ namespace Events
         public EventPipeLine(string registerVersion)
         {
             this.registerVersion = registerVersion;
-            SmRegistersDataType calculation_register_map = new SmRegistersDataType();
-            Utils.FileHandler.ReadNewRegistersDefinition(registerVersion, calculation_register_map);
+            SmRegistersDataType registerMap = new SmRegistersDataType();
+            Utils.FileHandler.ReadNewRegistersDefinition(registerVersion, registerMap);
 
             UInt16 firstTrgReg = 0;
             UInt16 firstDstReg = 0;
@@ -33,12 +33,12 @@ namespace Events
 
             // A name missing from the map leaves its base at 0. Each slot i is then base + i, so
             // the six register groups are assumed to be contiguous.
-            calculation_register_map.regNameToAdr.TryGetValue("EventTrgReg1", out firstTrgReg);
-            calculation_register_map.regNameToAdr.TryGetValue("EventTrgData1", out firstTrgData);
-            calculation_register_map.regNameToAdr.TryGetValue("EventDstReg1", out firstDstReg);
-            calculation_register_map.regNameToAdr.TryGetValue("EventSrcData1", out firstSrcData);
-            calculation_register_map.regNameToAdr.TryGetValue("EventSrcReg1", out firstSrcReg);
-            calculation_register_map.regNameToAdr.TryGetValue("EventControl1", out firstCntrl);
+            registerMap.regNameToAdr.TryGetValue("EventTrgReg1", out firstTrgReg);
+            registerMap.regNameToAdr.TryGetValue("EventTrgData1", out firstTrgData);
+            registerMap.regNameToAdr.TryGetValue("EventDstReg1", out firstDstReg);
+            registerMap.regNameToAdr.TryGetValue("EventSrcData1", out firstSrcData);
+            registerMap.regNameToAdr.TryGetValue("EventSrcReg1", out firstSrcReg);
+            registerMap.regNameToAdr.TryGetValue("EventControl1", out firstCntrl);
 
             pipes = new List<EventPipe> { };
             for (UInt16 i = 0; i < DalleNoCommon.numberOfEvents; i++)
@@ -73,8 +73,7 @@ namespace Events
 
             foreach (SmTriggerAndEvent ev in toSend.eventsList)
             {
-                UInt16 id = ev.EventID;
-                pipes[id].SendTriggerEventToMotor(ev, currentDevice);
+                pipes[ev.EventID].SendTriggerEventToMotor(ev, currentDevice);
             }
 
             return true;
@@ -151,10 +150,10 @@ namespace Events
                     return returnVal;
                 }
 
-                UInt16 temp = 0;
-                EventControl.Read(currentDevice, out temp);
+                UInt16 eventControlWord = 0;
+                EventControl.Read(currentDevice, out eventControlWord);
                 // Trg and Event are not created here before being filled in.
-                Event.convertEventControlRegister(temp, ref returnVal);
+                Event.convertEventControlRegister(eventControlWord, ref returnVal);
                 EventTrgReg.Read(currentDevice, out returnVal.Trg.Reg);
 
                 EventTrgData.Read(currentDevice, out returnVal.Trg.Data);

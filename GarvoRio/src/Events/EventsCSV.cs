@@ -16,12 +16,12 @@ namespace Events
     {
         private class FileMetaData
         {
-            private static readonly string regVersion = "RegisterVersion";
+            private static readonly string registerVersionTag = "RegisterVersion";
             static public readonly string registerCSVheader = "#modbus_register,register_name,data_type,value";
 
             static public string GetParameterVersionString(string regid)
             {
-                return "#" + regVersion + ":" + regid;
+                return "#" + registerVersionTag + ":" + regid;
             }
 
             /// <summary>
@@ -48,8 +48,7 @@ namespace Events
             {
                 strb.Append(a.ToCSV());
             }
-            string textToWrite = strb.ToString();
-            File.WriteAllText(filePath, textToWrite);
+            File.WriteAllText(filePath, strb.ToString());
             return true;
         }
         /// <summary>
@@ -61,9 +60,9 @@ namespace Events
             List<SmTriggerAndEvent> eventsList = new List<SmTriggerAndEvent>();
             for (int j = 0; j < DalleNoCommon.numberOfEvents; j++)
             {
-                SmTriggerAndEvent word = new SmTriggerAndEvent();
-                word.EventID = (ushort)j;
-                eventsList.Add(word);
+                SmTriggerAndEvent newEvent = new SmTriggerAndEvent();
+                newEvent.EventID = (ushort)j;
+                eventsList.Add(newEvent);
             }
             StreamReader file = new StreamReader(path);
             string line = "";

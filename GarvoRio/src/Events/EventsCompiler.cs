@@ -23,7 +23,7 @@ namespace Events
         {
             var checkProgram = Linker.EventsLinker.LinkSmProgam(program);
 
-            bool problemWithProgram = true;
+            bool noOverflowFound = true;
             result = "";
 
 
@@ -34,14 +34,14 @@ namespace Events
                 if (Linker.EventsLinker.CheckForIntOverFlow(e))
                 {
                     result += "Integer overflow in trigger/event with ID " + e.ID_oneIndexed + " \n ";
-                    problemWithProgram = false;
+                    noOverflowFound = false;
                 }
             }
 
 
 
 
-            return problemWithProgram;
+            return noOverflowFound;
 
         }
 
@@ -77,7 +77,6 @@ namespace Events
             //first check that all registers are valid with the current map
             foreach (SmTriggerAndEvent toCheck in eventsList)
             {
-                string temp;
                 ushort[] list = { (ushort)toCheck.Trg.Reg, (ushort)toCheck.Event.SrcReg, (ushort)toCheck.Event.DstReg };
 
                 {
@@ -85,7 +84,7 @@ namespace Events
                     {
                         if (r != 0)
                         {
-                            if (!regsWeConvertTo.regAdrToName.TryGetValue(r, out temp))
+                            if (!regsWeConvertTo.regAdrToName.TryGetValue(r, out _))
                             {
                                 // Looks up the old name only for the message. If the address is
                                 // unknown, name is null and prints as empty.

@@ -1070,7 +1070,7 @@ namespace RenbeLor
             }
         }
 
-        void ComboBox_events_PCBAmotorType_SelectedIndexChanged(object sender, EventArgs e)
+        void comboBoxPCBAmotorType_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Index 0 is the "None chosen" placeholder. Any other entry shows the processor of the
             // first model with the same name.

@@ -11,7 +11,7 @@ namespace RenbeLor
             this.addScrollListener(this.dataGridViewRegisters, dataGridViewRegisters_Scroll);
         }
 
-        private void tabControl1_Selected(object sender, TabControlEventArgs e)
+        private void tabControlMain_Selected(object sender, TabControlEventArgs e)
         {
             // Dispatch is on the visible tab text, so renaming a tab page means updating these
             // labels. Unmatched text shows the "Unknown tab" message.

@@ -43,32 +43,32 @@ namespace RenbeLor
             Refresh();
             if (File.Exists(labelPCBAicd3cmdPath.Text))
             {
-                p?.Dispose();
-                p = new Process();
+                icd3cmdProcess?.Dispose();
+                icd3cmdProcess = new Process();
 
-                p.StartInfo.FileName = labelPCBAicd3cmdPath.Text;
-                p.StartInfo.Arguments = cmdArgs;
-                p.StartInfo.UseShellExecute = false;
-                p.StartInfo.RedirectStandardOutput = true;
-                p.StartInfo.RedirectStandardError = true;
-                p.StartInfo.CreateNoWindow = true;
-                p.EnableRaisingEvents = true;
+                icd3cmdProcess.StartInfo.FileName = labelPCBAicd3cmdPath.Text;
+                icd3cmdProcess.StartInfo.Arguments = cmdArgs;
+                icd3cmdProcess.StartInfo.UseShellExecute = false;
+                icd3cmdProcess.StartInfo.RedirectStandardOutput = true;
+                icd3cmdProcess.StartInfo.RedirectStandardError = true;
+                icd3cmdProcess.StartInfo.CreateNoWindow = true;
+                icd3cmdProcess.EnableRaisingEvents = true;
 
                 // Exited fires only because EnableRaisingEvents is set above. Onicd3cmdExit then
                 // reports pass or fail.
-                p.Exited += Onicd3cmdExit;
+                icd3cmdProcess.Exited += Onicd3cmdExit;
 
-                p.Start();
+                icd3cmdProcess.Start();
                 // Both streams are read to the end and the exit is awaited on the UI thread, so
                 // the window does not respond until programming ends. The error stream is read
                 // alongside, so a full error pipe cannot stall the tool.
-                var stdErrorRead = p.StandardError.ReadToEndAsync();
-                string stdOutput = p.StandardOutput.ReadToEnd();
+                var stdErrorRead = icd3cmdProcess.StandardError.ReadToEndAsync();
+                string stdOutput = icd3cmdProcess.StandardOutput.ReadToEnd();
                 richTextBoxPCBAHexTest.AppendText(stdOutput);
                 string stdError = stdErrorRead.Result;
                 richTextBoxPCBAHexTest.AppendText(stdError);
                 richTextBoxPCBAHexTest.ScrollToCaret();
-                p.WaitForExit();
+                icd3cmdProcess.WaitForExit();
             }
 
         }
@@ -77,7 +77,7 @@ namespace RenbeLor
         {
             string outPutString = ""; 
             // Exit code 0 is the only pass. Any other code marks programming as failed.
-            if (p.ExitCode == 0)
+            if (icd3cmdProcess.ExitCode == 0)
             {
                 outPutString += "*****************************************************" + Environment.NewLine;
                 outPutString += "Programming of PCBA passed OK!" + Environment.NewLine;
@@ -360,7 +360,7 @@ namespace RenbeLor
             
             // Blocks the UI thread until the recorder reports recording, so the move below starts
             // only after recording is running, or until the recorder has already finished.
-            do { Thread.Sleep(maxErrors); } while (!position.isRecording && !position.isFinished);
+            do { Thread.Sleep(10); } while (!position.isRecording && !position.isFinished);
 
             Control btnParent = (Control)sender;
             NumericUpDown targetUpDown = (NumericUpDown)btnParent.Parent.Controls[btn.Tag.ToString()];

@@ -305,7 +305,7 @@ namespace RenbeLor
             enableConnectedControls(true);
 
             // Set a suitable time out and scan
-            context.SetTimeout(updateInterval);
+            context.SetTimeout(busTimeout);
             toolStripStatusLabelConnection.ForeColor = SystemColors.ControlText;
             // Forces a repaint so status text shows during the blocking scan on the UI thread.
             this.Update();

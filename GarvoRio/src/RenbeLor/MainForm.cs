@@ -39,17 +39,17 @@ namespace RenbeLor
         string SerialNumberCalibTest = "";
         bool inhibitUpdateRegsFile = false;
         int inhibitUpdateRegsScroll = 0;
-        // Polls of 250 ms; also the event row between rows 5 and 11 in Event_Control_Ana.
+        // Polls of 250 ms.
         int maxErrors = 10;
         // Bus timeout in ms given to SetTimeout.
-        int updateInterval = 100;
+        int busTimeout = 100;
         System.Collections.Generic.List<MotorInfo> motorModels;
         System.Collections.Generic.List<MotorError> motorErrorList;
         bool motorSetupRunning = false;
         bool posIsStarted = false;
         bool runIsStarted = false;
         bool RunTarget_ValueChanged_Ignore = false;
-        System.Diagnostics.Process p;
+        System.Diagnostics.Process icd3cmdProcess;
         SmRecorder position;
         SmRecorder recorder;
         SmRunner runner;

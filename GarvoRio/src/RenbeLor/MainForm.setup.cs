@@ -592,7 +592,7 @@ namespace RenbeLor
                         // Row 1 and rows 18 to 20 hold fixed rules.
                         for (var regnr = 2; regnr <= 17; regnr++)
                         {
-                            if (EventSettings.setEventDstReg(regnr) != 0)
+                            if (EventSettings.getEventDstReg(regnr) != 0)
                             {
                                     // The trigger data of each row is the grid row index of the
                                     // input that fires it.
@@ -976,12 +976,12 @@ namespace RenbeLor
             // Negative inpust are subtracted in event control so an absolute value is needed for the offset
             if (max >= 0)
             {
-                EventSettings.updateEventRow(maxErrors, 0, "Always", 0, "None", "Active", 0, "Value", 1, 453);
+                EventSettings.updateEventRow(10, 0, "Always", 0, "None", "Active", 0, "Value", 1, 453);
                 EventSettings.updateEventRow(11, 145, "AND", 2, "None", "Active", 453, "-", 2, 453);
             }
             else
             {
-                EventSettings.updateEventRow(maxErrors, 0, "Always", 0, "None", "Active", 0, "Value", 0, 453); 
+                EventSettings.updateEventRow(10, 0, "Always", 0, "None", "Active", 0, "Value", 0, 453); 
                 EventSettings.updateEventRow(11, 0, "Always", 0, "None", "Active", 453, "-", 1, 453);
                 EventSettings.updateEventRow(12, 145, "AND", 2, "None", "Active", 453, "+", 2, 453);
             }

@@ -76,7 +76,7 @@ namespace Events.Design
             int nToAdd = rowID - (grid.Rows.Count - 1);
             if (nToAdd > 0)
                 grid.Rows.Add(nToAdd);
-            DataGridViewComboBoxCell COMPE = new DataGridViewComboBoxCell();
+            DataGridViewComboBoxCell TrgOperatorCell = new DataGridViewComboBoxCell();
             DataGridViewComboBoxCell TrgRegisterCell = new DataGridViewComboBoxCell();
 
             DataGridViewComboBoxCell TrgTypeCell = new DataGridViewComboBoxCell();
@@ -86,12 +86,12 @@ namespace Events.Design
             DataGridViewComboBoxCell SourceOpCell = new DataGridViewComboBoxCell();
             foreach (string op in Event.operators)
             {
-                COMPE.Items.Add(op);
+                TrgOperatorCell.Items.Add(op);
                 SourceOpCell.Items.Add(op);
             }
-            foreach (string type in Event.filters)
+            foreach (string filter in Event.filters)
             {
-                FilterOpCell.Items.Add(type);
+                FilterOpCell.Items.Add(filter);
             }
             // The three register columns share one table, storing the address and showing
             // "address- name".
@@ -118,7 +118,7 @@ namespace Events.Design
                 if (grid.Rows[rowID].Cells.Count > grid.ColumnCount)
                     grid.Rows[rowID].Cells.RemoveAt((int)column + 1);
             };
-            setCell(gridColumns.TrgOperator, COMPE);
+            setCell(gridColumns.TrgOperator, TrgOperatorCell);
             setCell(gridColumns.TrgRegister, TrgRegisterCell);
             setCell(gridColumns.TrgFilter, FilterOpCell);
             grid.Rows[rowID].Cells[(int)gridColumns.TrgValue].Value = null;
@@ -137,8 +137,7 @@ namespace Events.Design
             program.eventsList.Clear();
             for (int i = 0; i < grid.Rows.Count; i++)
             {
-                SmTriggerAndEvent wrd = ReadGridRow(i);
-                program.eventsList.Add(wrd);
+                program.eventsList.Add(ReadGridRow(i));
             }
             return true;
         }
@@ -355,7 +354,7 @@ namespace Events.Design
         public void MoveElementsUp()
         {
             //move the event up by one number
-            if (grid.Rows[0].Cells[0].Selected)
+            if (grid.Rows[0].Cells[(int)gridColumns.ID].Selected)
                 return;
             ReadProgramFromGridView();
             bool[] spottedOrigRows = new bool[grid.Rows.Count];
@@ -363,7 +362,7 @@ namespace Events.Design
             // visited and is not moved a second time.
             for (int i = 0; i < grid.Rows.Count; i++)
             {
-                if (grid.Rows[i].Cells[0].Selected)
+                if (grid.Rows[i].Cells[(int)gridColumns.ID].Selected)
                 {
                     //only swap if the destination index is valid
                     if (i > 0)

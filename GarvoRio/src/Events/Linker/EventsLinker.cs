@@ -33,7 +33,6 @@ namespace Events.Linker
         public string ToCSV()
         {
             string row_pattern = "{0};{1};{2};{3}";
-            string evtRegName_pattern = "EventControl" + ID_oneIndexed.ToString();
             return string.Format(row_pattern, EventControl.adr, "EventControl" + ID_oneIndexed.ToString(), EventControl.datatype.ToString(), EventControl.val) + "\n" +
                 string.Format(row_pattern, EventTrgReg.adr, "EventTrgReg" + ID_oneIndexed.ToString(), EventTrgReg.datatype.ToString(), EventTrgReg.val) + "\n" +
                 string.Format(row_pattern, EventTrgData.adr, "EventTrgData" + ID_oneIndexed.ToString(), EventTrgData.datatype.ToString(), EventTrgData.val) + "\n" +
