@@ -22,12 +22,12 @@ namespace MelteRix
         /// </summary>
         private readonly Dictionary<UInt16, CanIndex> commonCanRegisters = new Dictionary<ushort, CanIndex>
         {
-            {1, new CanIndex { index = 8193, subindex = 0 } },
-            {2, new CanIndex { index = 8194, subindex = 0 } },
-            {3, new CanIndex { index = 8195, subindex = 0 } },
-            {10, new CanIndex { index = 8202, subindex = 0 } },
-            {20, new CanIndex { index = 8212, subindex = 0 } },
-            {50, new CanIndex { index = 8242, subindex = 0 } }
+            {(UInt16)CommonRegisters.REG_VER_PARAMETERS, new CanIndex { index = 8193, subindex = 0 } },
+            {(UInt16)CommonRegisters.REG_VER_FIRMWARE, new CanIndex { index = 8194, subindex = 0 } },
+            {(UInt16)CommonRegisters.REG_VER_HARDWARE, new CanIndex { index = 8195, subindex = 0 } },
+            {(UInt16)CommonRegisters.REG_MODEL_NAME, new CanIndex { index = 8202, subindex = 0 } },
+            {(UInt16)CommonRegisters.REG_SERIAL_NUMBER, new CanIndex { index = 8212, subindex = 0 } },
+            {(UInt16)CommonRegisters.REG_ADDRESS, new CanIndex { index = 8242, subindex = 0 } }
         };
         private bool _bridgeMode = false;
         private int _usbAddress;
@@ -401,7 +401,7 @@ namespace MelteRix
             str = "";
             // Strings are fixed at 20 bytes, ten 16-bit registers, both over the bridge and in the
             // StringBuilder capacity used for the native call.
-            byte[] data = new byte[20];
+            byte[] data = new byte[DalleNoCommon.stringSize];
             SmResult res = SmResult.RESULT_ERROR;
             if (this.bridgeMode)
             {
@@ -434,7 +434,7 @@ namespace MelteRix
             else
             {
                 // The capacity of 20 sets the buffer the native call writes into.
-                StringBuilder sb = new StringBuilder(20);
+                StringBuilder sb = new StringBuilder(DalleNoCommon.stringSize);
                 // The StringBuilder is passed by ref only to fit the delegate shape; the native
                 // call fills it in place.
                 res = this.WrapperSetGet<StringBuilder>((IntPtr h, int reg, ref StringBuilder s) => SmGetString(h, reg, s), modbus_register, ref sb);
@@ -454,11 +454,11 @@ namespace MelteRix
                 try
                 {
                     UInt16[] d = new UInt16[10];
-                    byte[] data = new byte[20];
+                    byte[] data = new byte[DalleNoCommon.stringSize];
                     // At most 20 encoded bytes fill the 20-byte buffer, whatever the characters
                     // take; unused bytes stay zero, so the device sees a zero-padded field.
                     byte[] encoded = Encoding.UTF8.GetBytes(str);
-                    Array.Copy(encoded, data, Math.Min(encoded.Length, 20));
+                    Array.Copy(encoded, data, Math.Min(encoded.Length, DalleNoCommon.stringSize));
                     for (int n = 0; n < 10; n++)
                     {
                         // Packs two bytes per register, low byte first, the same order GetString
@@ -521,7 +521,7 @@ namespace MelteRix
                 throw new TimeoutException();
             try
             {
-                SmResult temp_res1; UInt16 temp_val;
+                SmResult readResult; UInt16 readAddress;
                 if(context.currentContextType == DalleNoContext.ContextType.USB)
                 {
                     handle = SmOpen(context.context, usbAddress);
@@ -537,8 +537,8 @@ namespace MelteRix
                         // Open treats register 50 as holding the unit's address; Get16 takes the
                         // same lock again, which works because Monitor is reentrant on the same
                         // thread.
-                        temp_res1 = this.Get16(50, out temp_val, 0);
-                        if(temp_res1 != SmResult.RESULT_OK)
+                        readResult = this.Get16((UInt16)CommonRegisters.REG_ADDRESS, out readAddress, 0);
+                        if(readResult != SmResult.RESULT_OK)
                         {
                             // The handle opened above is closed, so the object is left not open.
                             this.Close();
@@ -548,7 +548,7 @@ namespace MelteRix
                         }
                         // The address is taken from the unit only after a successful read, so a
                         // failed read leaves both addresses at 0.
-                        this._deviceAddress = temp_val;
+                        this._deviceAddress = readAddress;
                     }
                     else
                     {
@@ -566,17 +566,17 @@ namespace MelteRix
                         return SmResult.RESULT_ERROR; 
                     }
 
-                    temp_res1 = this.Get16(50, out temp_val, 0);
+                    readResult = this.Get16((UInt16)CommonRegisters.REG_ADDRESS, out readAddress, 0);
                     // The unit at this address must report the same address back; otherwise the
                     // handle is closed so the object is left not open.
-                    if (temp_val != deviceAddress || temp_res1 != SmResult.RESULT_OK)
+                    if (readAddress != deviceAddress || readResult != SmResult.RESULT_OK)
                     {
                         this.Close();
                         return SmResult.RESULT_ERROR;
 
                     }
 
-                    this._deviceAddress = temp_val;
+                    this._deviceAddress = readAddress;
                     return SmResult.RESULT_OK;
                 }
             }
@@ -676,9 +676,7 @@ namespace MelteRix
         public String ErrorString()
         {
             if (!isOpen) return SmResult.RESULT_NOT_OPEN.ToString();
-            IntPtr strPtr = SmErrorString(this.handle);
-            String str = Marshal.PtrToStringAnsi(strPtr);
-            return str;
+            return Marshal.PtrToStringAnsi(SmErrorString(this.handle));
         }
         /// <summary>
         /// Each command wrapper below follows the same rule: RESULT_NOT_OPEN before any locking,

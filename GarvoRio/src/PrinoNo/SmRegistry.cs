@@ -10,7 +10,7 @@ namespace PrinoNo
 	/// Contains all the data for a DalleNo register that is needed
 	/// by the GUI interface
 	/// </summary>
-	[DebuggerDisplay("desc={desc}, type={type}, reg={reg}")]
+	[DebuggerDisplay("desc={desc}, type={data_type}, reg={modbus_register}")]
 	public class SmRegistry
 	{
 

@@ -21,19 +21,18 @@ namespace Utils
         /// </summary>
         static public List<string> GetAvailableRegisterDefinitions()
         {
-            string[] temp_filenames = Directory.GetFiles(Directory.GetCurrentDirectory(),"*.dat");
+            string[] fileNames = Directory.GetFiles(Directory.GetCurrentDirectory(),"*.dat");
             var result = new List<string>();
             
-            foreach (var name in temp_filenames)
+            foreach (var name in fileNames)
             {
-                var noexe = Path.GetFileNameWithoutExtension(name);
-                if (noexe.Length >= 5)
+                var baseName = Path.GetFileNameWithoutExtension(name);
+                if (baseName.Length >= 5)
                 {
                     // Only the last five characters are kept. The regex is anchored to the end, so
                     // a name ending in "1.05" with a letter before it still fails to match.
-                    string to_check = noexe.Substring(noexe.Length - 5);
-                    var regex_match = Regex.Match(to_check, "[0-9]{2}\\.[0-9]{2}$");
-                    if (regex_match.Success)
+                    string to_check = baseName.Substring(baseName.Length - 5);
+                    if (Regex.Match(to_check, "[0-9]{2}\\.[0-9]{2}$").Success)
                     {
                         result.Add(to_check);
                     }
@@ -147,7 +146,7 @@ namespace Utils
                         }
                         else
                         {
-                            toSelect = new SmRegistry((UInt16)(toDTable.modbus_register), toDTable.desc, toDTable.data_type.ToString());
+                            toSelect = new SmRegistry(toDTable.modbus_register, toDTable.desc, toDTable.data_type.ToString());
                         }
 
                         
@@ -244,7 +243,7 @@ namespace Utils
             StreamReader csvfile = new StreamReader(fileName);
 
             // The first line is read and thrown away as a header.
-            String line = csvfile.ReadLine();
+            csvfile.ReadLine();
 
             String reading = "";
             String[] splitLine=null;
