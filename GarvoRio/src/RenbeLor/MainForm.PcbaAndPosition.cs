@@ -242,7 +242,7 @@ namespace RenbeLor
         {
             // Writes Mode 1 only while posIsStarted is set.
             if (posIsStarted)
-                GetRegistry("Mode").Write(device, 1);
+                GetRegistry("Mode").Write(device, (int)RegMode.Reset);
         }
 
         void PositionSettingsEnable(bool enable)
@@ -436,9 +436,9 @@ namespace RenbeLor
             SmRegistry mode = GetRegistry("Mode");
             if (mode != null)
             {
-                mode.Write(device, 1);
+                mode.Write(device, (int)RegMode.Reset);
                 Thread.Sleep(100);
-                mode.Write(device, 1);
+                mode.Write(device, (int)RegMode.Reset);
             }
         }
 

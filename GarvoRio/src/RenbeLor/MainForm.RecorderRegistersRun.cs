@@ -366,14 +366,14 @@ namespace RenbeLor {
 
 		private void buttonFactoryReset_Click(object sender, EventArgs e) {
 			LongEvent(() => {
-				GetRegistry("Mode").Write(device, 7);
+				GetRegistry("Mode").Write(device, (int)RegMode.Factory);
 			});
 			WinForms.MessageBox.Show(String.Format("All parameters set to factory default settings"), "Factory Reset");
 		}
 
 		private void buttonFlashRead_Click(object sender, EventArgs e) {
 			LongEvent(() => {
-				GetRegistry("Mode").Write(device, 8);
+				GetRegistry("Mode").Write(device, (int)RegMode.Reload);
 			});
 			WinForms.MessageBox.Show(String.Format("Loaded parameters from non volatile memory "), "Read from Memory");
 		}
@@ -382,10 +382,10 @@ namespace RenbeLor {
 			if (device.isOpen) {
 				// Mode is first set to 0 (Off) so the store command 9 starts from a known state;
 				// the final read expects Mode back at 0 once the store has finished.
-				GetRegistry("Mode").Write(device, 0);
+				GetRegistry("Mode").Write(device, (int)RegMode.Off);
 				Thread.Sleep(100);
 				LongEvent(() => {
-					GetRegistry("Mode").Write(device, 9);
+					GetRegistry("Mode").Write(device, (int)RegMode.Store);
 				});
 				// The extra wait gives the device time to return to 0 before Mode is checked.
 				Thread.Sleep(500);
@@ -684,7 +684,7 @@ namespace RenbeLor {
 			regKeySave(textBoxRunLogFile.Name, textBoxRunLogFile.Text);
 
 			// Mode 1 is written on close only if a run is still active.
-			if (runIsStarted) GetRegistry("Mode").Write(device, 1);
+			if (runIsStarted) GetRegistry("Mode").Write(device, (int)RegMode.Reset);
 		}
 
 		private void RunSettingsEnable(bool enable) {
@@ -739,14 +739,14 @@ namespace RenbeLor {
 
 		private void buttonRunStop_Click(object sender = null, EventArgs e = null) {
 			runIsStarted = false;
-			GetRegistry("Mode").Write(device, 0); // Turn off.
+			GetRegistry("Mode").Write(device, (int)RegMode.Off); // Turn off.
 			RunSettingsEnable(true);
 			buttonRunStart.Focus();
 		}
 
 		private void buttonRunReset_Click(object sender = null, EventArgs e = null) {
 			if (runner != null) runner.Clear();
-			GetRegistry("Mode").Write(device, 1);
+			GetRegistry("Mode").Write(device, (int)RegMode.Reset);
 			Boolean ri = runIsStarted;
 			// runIsStarted is set for a moment only so that RunTarget_ValueChanged writes the zero
 			// target, then restored.

@@ -115,7 +115,7 @@ namespace RenbeLor
             }
 
             // Reset motor
-            GetRegistry("Mode").Write(device, 1);
+            GetRegistry("Mode").Write(device, (int)RegMode.Reset);
         }
         #endregion
 
@@ -123,7 +123,7 @@ namespace RenbeLor
         private void button_Setup_StopMotor_Click(object sender, EventArgs e)
         {
             // Writing 0 to Mode stops the motor. The Reset button writes 1 instead.
-            GetRegistry("Mode").Write(device, 0);
+            GetRegistry("Mode").Write(device, (int)RegMode.Off);
             motorSetupRunning = false;
         }
         #endregion

@@ -10,6 +10,7 @@ using Microsoft.Win32;
 using System.Drawing;
 using System.Threading;
 using Events;
+using MelteRix;
 using System.Text.RegularExpressions;
 
 namespace RenbeLor
@@ -73,7 +74,7 @@ namespace RenbeLor
             // Puts the motor back into mode 1 on close, but only when this tab started it running.
             if (motorSetupRunning)
             {
-                GetRegistry("Mode").Write(device, 1);
+                GetRegistry("Mode").Write(device, (int)RegMode.Reset);
             }
 
             // Saves every value that MainForm_Init_Setup reloads. A control added to one list
@@ -114,8 +115,8 @@ namespace RenbeLor
             // Leaving the tab while running sets mode 0 first and then zeroes the target.
             if (motorSetupRunning)
             {
-                GetRegistry("Mode").Write(device, 0);
-                device.Target(Convert.ToInt32(0));
+                GetRegistry("Mode").Write(device, (int)RegMode.Off);
+                device.Target(0);
             }
         }
 
@@ -126,14 +127,11 @@ namespace RenbeLor
         {
             // Make columns
             int col_index = 0;
-            string[] columnNames;
-
-            columnNames = stringSetupColumnName;
 
             // Columns are inserted at col_index in the order of stringSetupColumnName.
             // stringSetupColumnHeaderText must be parallel to it. A name with no case still
             // advances col_index, so the later columns keep their positions.
-            foreach (var columnName in columnNames)
+            foreach (var columnName in stringSetupColumnName)
             {
                 switch (columnName)
                 {
@@ -271,14 +269,14 @@ namespace RenbeLor
             // throws.
             for (int row = 0; row <= stringSetupRunningTriggerBin.GetUpperBound(0); row++) // grid[Horizontal RowCounter, Vertical ColumnCounter]
             {
-                var row0 = (DataGridViewRow) dataGridView_Setup.RowTemplate.Clone();
+                var newRow = (DataGridViewRow) dataGridView_Setup.RowTemplate.Clone();
                 {
                     // The values fill cells in column order. Index 0 is the row number, 1 to 3 are
                     // the three Used check boxes, 4 to 7 are the trigger bits, 8 is the analog
                     // text, 9 to 11 are the commands, 12 to 14 are the binary targets and 15 to 20
                     // are the analog 0V/5V pairs. A change to the column list must be matched
                     // here.
-                    row0.CreateCells(dataGridView_Setup,
+                    newRow.CreateCells(dataGridView_Setup,
                         row,
                         true,
                         true,
@@ -303,7 +301,7 @@ namespace RenbeLor
                     );
                 }
 
-                dataGridView_Setup.Rows.Add(row0);
+                dataGridView_Setup.Rows.Add(newRow);
 
                 // Only the first four rows start with the position check box ticked. Cell 1 is the
                 // first Used column.
@@ -365,10 +363,10 @@ namespace RenbeLor
             int homeDoneMode = -1;
             // These defaults are the position-mode columns. They are replaced after the file is
             // read, depending on HomeDoneMode.
-            var    columnName     = stringSetupColumnName[1];
+            var    columnUsed     = stringSetupColumnName[1];
             var    columnTarget   = "Target_Pos_Bin";
-            var    columnCommand  = "Target_Pos_Ana_5V";
-            var    columnCommand2 = "Command_Pos";
+            var    columnTarget5V = "Target_Pos_Ana_5V";
+            var    columnCommand  = "Command_Pos";
             decimal columnFactor = 1;
             openFileDialog1.Filter = @"CSV files (*.csv|*.csv|All files (*.*)|*.*";
             openFileDialog1.FilterIndex = 1;
@@ -432,21 +430,21 @@ namespace RenbeLor
                                             // Index 3 selects the homing mode and index 2 the
                                             // direction. A nonzero value below 0x1000 has fewer
                                             // than four digits and throws here.
-                                            var temp = parsedValue.ToString("X");
-                                            if (temp[3] == '1')
+                                            var homeSequenceHex = parsedValue.ToString("X");
+                                            if (homeSequenceHex[3] == '1')
                                             {
                                                 comboBoxSetup_HomingMode.SelectedIndex = comboBoxSetup_HomingMode.FindString(stringSetupHomingMode[1]); ;
                                             }
-                                            else if (temp[3] == '5')
+                                            else if (homeSequenceHex[3] == '5')
                                             {
                                                 comboBoxSetup_HomingMode.SelectedIndex = comboBoxSetup_HomingMode.FindString(stringSetupHomingMode[2]);
                                             }
 
-                                            if (temp[2] == '8')
+                                            if (homeSequenceHex[2] == '8')
                                             {
                                                 comboBoxSetup_HomingDir.SelectedIndex = comboBoxSetup_HomingDir.FindString(stringSetupHomingDir[0]);
                                             }
-                                            else if (temp[2] == 'C')
+                                            else if (homeSequenceHex[2] == 'C')
                                             {
                                                 comboBoxSetup_HomingDir.SelectedIndex = comboBoxSetup_HomingDir.FindString(stringSetupHomingDir[1]);
                                             }
@@ -532,31 +530,31 @@ namespace RenbeLor
 
                         // 33 selects speed and 40 selects torque. Anything else, including no
                         // value, falls back to position.
-                        if (homeDoneMode == 33)
+                        if (homeDoneMode == (int)SmMode.RAMP_SPEED)
                         {
                             comboBoxSetup_ControllMode.SelectedIndex = comboBoxSetup_ControllMode.FindString(stringSetupControllMode[1]);
-                            columnName = stringSetupColumnName[2];
+                            columnUsed = stringSetupColumnName[2];
                             columnTarget = "Target_Speed_Bin";
-                            columnCommand = "Target_Speed_Ana_5V";
-                            columnCommand2 = "Command_Speed";
+                            columnTarget5V = "Target_Speed_Ana_5V";
+                            columnCommand = "Command_Speed";
                             columnFactor = Convert.ToDecimal(4.267);
                         }
-                        else if (homeDoneMode == 40)
+                        else if (homeDoneMode == (int)SmMode.OPENLOOP_TORQUE)
                         {
                             comboBoxSetup_ControllMode.SelectedIndex = comboBoxSetup_ControllMode.FindString(stringSetupControllMode[2]);
-                            columnName = stringSetupColumnName[3];
+                            columnUsed = stringSetupColumnName[3];
                             columnTarget = "Target_Torque_Bin";
-                            columnCommand = "Target_Torque_Ana_5V";
-                            columnCommand2 = "Command_Torque";
+                            columnTarget5V = "Target_Torque_Ana_5V";
+                            columnCommand = "Command_Torque";
                             columnFactor = Convert.ToDecimal(327.67);
                         }
                         else
                         {
                             comboBoxSetup_ControllMode.SelectedIndex = comboBoxSetup_ControllMode.FindString(stringSetupControllMode[0]);
-                            columnName = stringSetupColumnName[1];
+                            columnUsed = stringSetupColumnName[1];
                             columnTarget = "Target_Pos_Bin";
-                            columnCommand = "Target_Pos_Ana_5V";
-                            columnCommand2 = "Command_Pos";
+                            columnTarget5V = "Target_Pos_Ana_5V";
+                            columnCommand = "Command_Pos";
                             columnFactor = Convert.ToDecimal(11.378);
                         }
 
@@ -570,11 +568,11 @@ namespace RenbeLor
                             // 70000.
                             if (EventSettings.getEventSrcData(4) != 0)
                             {
-                                dataGridView_Setup.Rows[0].Cells[columnCommand].Value = Convert.ToInt64((Convert.ToDecimal(EventSettings.getEventSrcData(2)) * EventSettings.getEventSrcData(4)));
+                                dataGridView_Setup.Rows[0].Cells[columnTarget5V].Value = Convert.ToInt64((Convert.ToDecimal(EventSettings.getEventSrcData(2)) * EventSettings.getEventSrcData(4)));
                             }
                             else
                             {
-                                dataGridView_Setup.Rows[0].Cells[columnCommand].Value = Convert.ToInt64((Convert.ToDecimal(EventSettings.getEventSrcData(2))));
+                                dataGridView_Setup.Rows[0].Cells[columnTarget5V].Value = Convert.ToInt64((Convert.ToDecimal(EventSettings.getEventSrcData(2))));
                             }
                         }
                         else
@@ -584,8 +582,8 @@ namespace RenbeLor
                         // current mode.
                         for (var index = 0; index <= 3; index++)
                         {
-                            dataGridView_Setup.Rows[index].Cells[columnCommand2].Value = stringSetupControllCommand[0];
-                               dataGridView_Setup.Rows[index].Cells[columnName].Value = false;
+                            dataGridView_Setup.Rows[index].Cells[columnCommand].Value = stringSetupControllCommand[0];
+                               dataGridView_Setup.Rows[index].Cells[columnUsed].Value = false;
                         }
                         var i = 0;
                         // Event rows 2 to 17 are the per-input rows written by Event_Control_Bin.
@@ -596,7 +594,7 @@ namespace RenbeLor
                             {
                                     // The trigger data of each row is the grid row index of the
                                     // input that fires it.
-                                    dataGridView_Setup.Rows[EventSettings.getEventTrgData(regnr)].Cells[columnName].Value = true;
+                                    dataGridView_Setup.Rows[EventSettings.getEventTrgData(regnr)].Cells[columnUsed].Value = true;
 
                                     var commStr = EventSettings.eventControlInterpreter(regnr);
 
@@ -606,12 +604,12 @@ namespace RenbeLor
                                     // restored here.
                                     if (EventSettings.getEventSrcReg(regnr) == 450 && commStr[3] == "+")
                                     {
-                                        dataGridView_Setup.Rows[EventSettings.getEventTrgData(regnr)].Cells[columnCommand2].Value = stringSetupControllCommand[1];
+                                        dataGridView_Setup.Rows[EventSettings.getEventTrgData(regnr)].Cells[columnCommand].Value = stringSetupControllCommand[1];
                                         dataGridView_Setup.Rows[EventSettings.getEventTrgData(regnr)].Cells[columnTarget].Value = Convert.ToInt64(Convert.ToDecimal(EventSettings.getEventSrcData(regnr)) / columnFactor);  
                                     }
                                     else if (EventSettings.getEventSrcReg(regnr) == 450 && commStr[3] == "-")
                                     {
-                                        dataGridView_Setup.Rows[EventSettings.getEventTrgData(regnr)].Cells[columnCommand2].Value = stringSetupControllCommand[1];
+                                        dataGridView_Setup.Rows[EventSettings.getEventTrgData(regnr)].Cells[columnCommand].Value = stringSetupControllCommand[1];
                                         dataGridView_Setup.Rows[EventSettings.getEventTrgData(regnr)].Cells[columnTarget].Value = Convert.ToInt64(Convert.ToDecimal( - EventSettings.getEventSrcData(regnr)) / columnFactor);
                                     }
                                     else
@@ -688,7 +686,7 @@ namespace RenbeLor
 
             string output = null;
 
-            output = string.Format("#reg;description;type;value");
+            output = "#reg;description;type;value";
 
             output += SetupTab_Registers();
             output += HomingTab_Registers();
@@ -792,7 +790,7 @@ namespace RenbeLor
             var columnControll = "Used_Pos";
             var columnCommand = "Command_Pos";
             decimal commandFactor = 1;
-            int errorReg = 0;
+            int controlMode = 0;
 
             // Get the control mode bin settings
             if (comboBoxSetup_ControllMode.SelectedItem.ToString().Trim() == stringSetupControllMode[0]) // 0 ="Position Loop"
@@ -803,7 +801,7 @@ namespace RenbeLor
                 // Degrees are converted to counts, so 90 degrees becomes 90*11.378 = 1024.02,
                 // which rounds to 1024.
                 commandFactor = Convert.ToDecimal(11.378); // 4096/360
-                errorReg = 21; // Error 36
+                controlMode = (int)SmMode.RAMP_POSITION;
             }
             else if (comboBoxSetup_ControllMode.SelectedItem.ToString().Trim() == stringSetupControllMode[1])
             {
@@ -811,7 +809,7 @@ namespace RenbeLor
                 columnTarget = "Target_Speed_Bin";
                 columnCommand = "Command_Speed";
                 commandFactor = Convert.ToDecimal(4.267); // 256/60
-                errorReg = 33; // Error 48
+                controlMode = (int)SmMode.RAMP_SPEED;
             }
             else if (comboBoxSetup_ControllMode.SelectedItem.ToString().Trim() == stringSetupControllMode[2])
             {
@@ -819,7 +817,7 @@ namespace RenbeLor
                 columnTarget = "Target_Torque_Bin";
                 columnCommand = "Command_Torque";
                 commandFactor = Convert.ToDecimal(327.67); // 32767/100
-                errorReg = 40; // Error 55
+                controlMode = (int)SmMode.OPENLOOP_TORQUE;
             }
 
             // Variable setting on event controll start from cell 1. 
@@ -830,15 +828,12 @@ namespace RenbeLor
             int j = 1; // Register counter for the variable setup
 
             string sequenceSettingsText = null;
-            // The left operand is read before the assignment in the parentheses runs, so the net
-            // effect is that the new line is appended once.
-            sequenceSettingsText = sequenceSettingsText + (sequenceSettingsText = (string.Format("{0}{1};{2};{3};{4}", Environment.NewLine, 500, "SeqControl", "uns16", 0)));
-            sequenceSettingsText = sequenceSettingsText + (sequenceSettingsText = (string.Format("{0}{1};{2};{3};{4}", Environment.NewLine, 501, "SeqIndex", "uns16", 0)));
+            sequenceSettingsText += string.Format("{0}{1};{2};{3};{4}", Environment.NewLine, 500, "SeqControl", "uns16", 0);
+            sequenceSettingsText += string.Format("{0}{1};{2};{3};{4}", Environment.NewLine, 501, "SeqIndex", "uns16", 0);
            
             foreach (DataGridViewRow row in dataGridView_Setup.Rows)
             {
-                var rowC = row.Cells[columnControll];
-                var valueControll = (DataGridViewCheckBoxCell)rowC;
+                var valueControll = (DataGridViewCheckBoxCell)row.Cells[columnControll];
 
                 // Only rows whose check box is ticked for the current mode get an event. Each
                 // ticked row takes the next event number, so more than 16 ticked rows would run
@@ -851,7 +846,7 @@ namespace RenbeLor
                     decimal value = Math.Round(val * commandFactor, 0, MidpointRounding.AwayFromZero);
                     int num = Convert.ToInt32(value);
 
-                    if ((Convert.ToString((dataGridView_Setup.Rows[i].Cells[columnCommand] as DataGridViewComboBoxCell).FormattedValue.ToString())) == stringSetupControllCommand[1])
+                    if (((dataGridView_Setup.Rows[i].Cells[columnCommand] as DataGridViewComboBoxCell).FormattedValue.ToString()) == stringSetupControllCommand[1])
                     {
                         // Negative targets are written as a positive value with a "-" operator.
                         // Setup_Load reverses this.
@@ -874,8 +869,8 @@ namespace RenbeLor
                         EventSettings.updateEventRow(cell, 620, "=", i, "None", "Active", 508 + (j * 2), "+", 0, 450);
                         cell = cell + 1;
                   
-                        var temp1 = string.Format("SeqTarget{0}",j);
-                        sequenceSettingsText = sequenceSettingsText + (sequenceSettingsText = (string.Format("{0}{1};{2};{3};{4}", Environment.NewLine, 508 + (j * 2),temp1,"int32",  num)));
+                        var seqTargetName = string.Format("SeqTarget{0}",j);
+                        sequenceSettingsText += string.Format("{0}{1};{2};{3};{4}", Environment.NewLine, 508 + (j * 2),seqTargetName,"int32",  num);
                         j = j + 1;
 
                     }
@@ -888,13 +883,13 @@ namespace RenbeLor
             EventSettings.updateEventRow(20, 145, "NOR", 65531, "None", "Edge", 0, "Value", 0, 400);
 
             // In the first homing mode, rows 18 and 19 run on the same trigger and write 0 to
-            // register 200 and errorReg to 400. Setup_Load reads row 19's source data as the
+            // register 200 and controlMode to 400. Setup_Load reads row 19's source data as the
             // control-mode fallback. In other modes, only row 19 writes 70 to 400.
             if (comboBoxSetup_HomingMode.SelectedItem.ToString().Trim() == stringSetupHomingMode[0])
             {
 
                 EventSettings.updateEventRow(18, 145, "AND", 4, "None", "Edge", 0, "Value", 0, 200);
-                EventSettings.updateEventRow(19, 145, "AND", 4, "None", "Edge", 0, "Value", errorReg, 400);
+                EventSettings.updateEventRow(19, 145, "AND", 4, "None", "Edge", 0, "Value", controlMode, 400);
             }
             else
             {
@@ -921,7 +916,7 @@ namespace RenbeLor
             string columnTarget0V = "Target_Pos_Ana_0V";
             string columnTarget5V = "Target_Pos_Ana_5V";
             int  scaleFactor = 1;
-            int errorReg = 0;
+            int controlMode = 0;
 
             // Get the control mode bin settings
             if (comboBoxSetup_ControllMode.SelectedItem.ToString().Trim() == stringSetupControllMode[0]) // 0 ="Position Loop"
@@ -929,21 +924,21 @@ namespace RenbeLor
                 columnTarget0V = "Target_Pos_Ana_0V";
                 columnTarget5V = "Target_Pos_Ana_5V";
                 scaleFactor = 5759;
-                errorReg = 21; // Error 36
+                controlMode = (int)SmMode.RAMP_POSITION;
             }
             else if (comboBoxSetup_ControllMode.SelectedItem.ToString().Trim() == stringSetupControllMode[1])
             {
                 columnTarget0V = "Target_Speed_Ana_0V";
                 columnTarget5V = "Target_Speed_Ana_5V";
                 scaleFactor = 15359;
-                errorReg = 33; // Error 48
+                controlMode = (int)SmMode.RAMP_SPEED;
             }
             else if (comboBoxSetup_ControllMode.SelectedItem.ToString().Trim() == stringSetupControllMode[2])
             {
                 columnTarget0V = "Target_Torque_Ana_0V";
                 columnTarget5V = "Target_Torque_Ana_5V";
                 scaleFactor = 200;
-                errorReg = 40; // Error 55
+                controlMode = (int)SmMode.OPENLOOP_TORQUE;
             }
 
             // The analog 0V and 5V cells of row 0 are parsed as ints, so an empty or decimal cell
@@ -1009,7 +1004,7 @@ namespace RenbeLor
                 }
 
 
-                EventSettings.updateEventRow(19, 145, "AND", 4, "None", "Edge", 0, "Value", errorReg, 400);
+                EventSettings.updateEventRow(19, 145, "AND", 4, "None", "Edge", 0, "Value", controlMode, 400);
 
 
            }

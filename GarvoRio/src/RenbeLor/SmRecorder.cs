@@ -138,10 +138,10 @@ namespace RenbeLor {
       this.preceeding=preceeding;
       
       //calculate x-axis
-      xData = new double[500];
+      xData = new double[DalleNoDevice.RECORDER_SAMPLES];
       // Sample spacing in seconds: timeSetting 3 gives (3+1)*250 = 1000 ms / 500 = 0.002 s; with
       // 100 preceding samples, x runs from -0.2 to 0.798 s.
-      double interval = TimeToMs(timeSetting) / 1000.0 / 500.0;
+      double interval = TimeToMs(timeSetting) / 1000.0 / DalleNoDevice.RECORDER_SAMPLES;
       double shift = interval * preceeding;
       for(int n=0;n<xData.Length;n++) {
         xData[n]=n*interval-shift;
@@ -219,7 +219,7 @@ namespace RenbeLor {
       }
       sw.WriteLine(line);
         
-      for(int n=0;n<500;n++) { 
+      for(int n=0;n<DalleNoDevice.RECORDER_SAMPLES;n++) { 
         line = xData[n].ToString();
 
         for(int ch=0;ch<numChannels;ch++) { 
@@ -240,7 +240,7 @@ namespace RenbeLor {
 
     private void GetData() {
       
-      ushort[] tmp;
+      ushort[] samples;
       ushort[][] rawData = new ushort[numChannels][];
 
       
@@ -248,25 +248,25 @@ namespace RenbeLor {
       offsetReg.Read(device,out offset);
       // The register marks the oldest sample in the device's 500-sample ring; values above 500 are
       // treated as 0.
-      if(offset>500) {
+      if(offset>DalleNoDevice.RECORDER_SAMPLES) {
         offset=0;
       }
 
       int ch;
       for(ch=0;ch<numChannels;ch++) {
-        device.RecGet(ch,out tmp);
-        rawData[ch] = new ushort[500];
-        // Rotate so the oldest sample comes first. With offset 120, tmp[120..499] fills 0..379 and
-        // tmp[0..119] fills 380..499. Needs at least 500 samples from RecGet.
-        Array.Copy(tmp,offset,rawData[ch],0,500-offset);
-        Array.Copy(tmp,  0,rawData[ch],500-offset,offset);
+        device.RecGet(ch,out samples);
+        rawData[ch] = new ushort[DalleNoDevice.RECORDER_SAMPLES];
+        // Rotate so the oldest sample comes first. With offset 120, samples[120..499] fills 0..379 and
+        // samples[0..119] fills 380..499. Needs at least 500 samples from RecGet.
+        Array.Copy(samples,offset,rawData[ch],0,DalleNoDevice.RECORDER_SAMPLES-offset);
+        Array.Copy(samples,  0,rawData[ch],DalleNoDevice.RECORDER_SAMPLES-offset,offset);
       }
 
       // Filled in a new array that replaces yData only once complete, so a plot or save on the GUI
       // thread never meets a channel that is not filled yet.
       double[][] yNew = new double[numChannels][];
       for( ch=0;ch<numChannels;ch++ ) {
-        yNew[ch]=new double[500];
+        yNew[ch]=new double[DalleNoDevice.RECORDER_SAMPLES];
         switch ( smR[ch].data_type ) {
           case SmRegistry.IntTypes.int16:
           case SmRegistry.IntTypes.int32:
@@ -279,7 +279,7 @@ namespace RenbeLor {
           case SmRegistry.IntTypes.uns16:
           case SmRegistry.IntTypes.uns32:
             for( int n=0;n<rawData[ch].Length;n++ ) {
-              yNew[ch][n]=Convert.ToDouble((ushort)rawData[ch][n]);
+              yNew[ch][n]=Convert.ToDouble(rawData[ch][n]);
             }
             break;
           default:
@@ -320,14 +320,14 @@ namespace RenbeLor {
       for(ch=0;ch<numChannels;ch++) {
 
         // Scaling is applied to a copy, so yData keeps the downloaded values.
-        double[] yTmp = new double[500];
+        double[] yScaled = new double[DalleNoDevice.RECORDER_SAMPLES];
         double factor = Convert.ToDouble(scaleControls[ch].Value);
         int n;
         for( n=0;n<yData[ch].Length;n++ ) {
-          yTmp[n] = yData[ch][n]*factor;
+          yScaled[n] = yData[ch][n]*factor;
         }
 
-        PointPairList ppl = new PointPairList(xData,yTmp);
+        PointPairList ppl = new PointPairList(xData,yScaled);
 
 
         LineItem myCurve = pane.AddCurve( smR[ch].desc, ppl, channelColors[ch], SymbolType.None );
@@ -355,7 +355,7 @@ namespace RenbeLor {
                 // with 100 preceding samples gives 50 + 20 = 70%, capped at Maximum.
                 double timeSoFar = ( DateTime.Now-startTime ).TotalSeconds;
                 double fraction = 100.0 * timeSoFar / recordingTime.TotalSeconds;
-                fraction+= 100.0 * preceeding / 500.0;
+                fraction+= 100.0 * preceeding / DalleNoDevice.RECORDER_SAMPLES;
                 if ( fraction>progressBar.Maximum ) {
                   progressBar.Value=progressBar.Maximum;
                 } else {

@@ -209,11 +209,11 @@ namespace RenbeLor
             if(pane.IsZoomed)
                 return;
 
-            pane.XAxis.Scale.Max = ((PointPair)rollingPoints_scaled[0][rollingPoints_scaled[0].Count - 1]).X;
-            XDate maxValue = new XDate(pane.XAxis.Scale.Max);
+            pane.XAxis.Scale.Max = rollingPoints_scaled[0][rollingPoints_scaled[0].Count - 1].X;
+            XDate minValue = new XDate(pane.XAxis.Scale.Max);
             // Integer division: with 500 points at 333 ms this gives 166 s, not 166.5 s.
-            maxValue.AddSeconds(-numPoints * updateInterval / 1000);
-            pane.XAxis.Scale.Min = maxValue;
+            minValue.AddSeconds(-numPoints * updateInterval / 1000);
+            pane.XAxis.Scale.Min = minValue;
              
             zgLines.AxisChange();
             zgLines.Size = new Size(topWindow.ClientRectangle.Width, topWindow.ClientRectangle.Height);
@@ -310,9 +310,8 @@ namespace RenbeLor
                 Thread.Sleep(waitTime);
 
                 if(threadRunnerRun) {
-                    int timeout = 1000;
                     // If the lock is not taken within a second, this tick is skipped.
-                    if(Monitor.TryEnter(mutex, timeout)) {
+                    if(Monitor.TryEnter(mutex, mutexTimeout)) {
                         try {
                             GetData();
 
