@@ -20,7 +20,7 @@ namespace RenbeLor
 {
     public partial class MainForm : Form
     {
-        #region Setup
+        #region EventsDesign
 
         // Commissioning
         private void ComboTagPush(object sender, EventArgs ev = null)
@@ -265,8 +265,7 @@ namespace RenbeLor
             // it is written as CSV.
             string selectedRegVer = comboBox_events_selRegVersion.SelectedItem.ToString();
             SaveFileDialog saveBox = new SaveFileDialog();
-            string selectFilter = "CSV file (*.csv)|*.csv| All Files (*.*)|*.*";
-            saveBox.Filter = selectFilter;
+            saveBox.Filter = "CSV file (*.csv)|*.csv| All Files (*.*)|*.*";
             if (saveBox.ShowDialog() == DialogResult.OK)
             {
                 Console.WriteLine(saveBox.FileName);
@@ -413,9 +412,9 @@ namespace RenbeLor
             int sleepTime = 500;                            // Time in ms between each loop
             ushort moterState = 0;
             ushort errorCode = 0;
-            ushort calibMode = 100;
+            ushort calibMode = (ushort)RegMode.CalibrateSensor;
             ushort moveAbsMode = 33;
-            ushort moterStateMode;
+            ushort motorSpeed;
 
             // 4 cycles of 1024 counts gives 4096.
             const int TARGET = 1024 * 4;                    // Global target for motor, as in 4 clycles with 1024 counts (default) per cycle
@@ -453,22 +452,22 @@ namespace RenbeLor
                 }
 
                 // The device calls here treat a return of zero as success.
-                if (deviceCalibTest.Open(1, 0) == 0)
+                if (deviceCalibTest.Open(1, 0) == SmResult.RESULT_OK)
                 {
                     if (serialNumber != "")
                     {
                         // Register 20 takes the serial number. The box is cleared after a
                         // successful write, so the same number is not written to the next motor by
                         // mistake.
-                        if (deviceCalibTest.SetString(20, serialNumber) == 0)
+                        if (deviceCalibTest.SetString((int)CommonRegisters.REG_SERIAL_NUMBER, serialNumber) == SmResult.RESULT_OK)
                         {
                             serialNumber = "";
                             // After the serial number is written, registers 415, 400 and 200 are
                             // zeroed before calibration, so a stale error code cannot fail the
                             // run.
-                            deviceCalibTest.Set16(415, 0);
-                            deviceCalibTest.Set16(400, 0);
-                            deviceCalibTest.Set32(200, 0);
+                            deviceCalibTest.Set16((int)CommonRegisters.REG_ERROR, 0);
+                            deviceCalibTest.Set16((int)CommonRegisters.REG_MODE, 0);
+                            deviceCalibTest.Set32((int)CommonRegisters.REG_MOTOR_POSITION, 0);
                         }
                         else
                         {
@@ -488,9 +487,9 @@ namespace RenbeLor
                         }
                         else
                         {
-                            deviceCalibTest.Set16(415, 0);
-                            deviceCalibTest.Set16(400, 0);
-                            deviceCalibTest.Set32(200, 0);
+                            deviceCalibTest.Set16((int)CommonRegisters.REG_ERROR, 0);
+                            deviceCalibTest.Set16((int)CommonRegisters.REG_MODE, 0);
+                            deviceCalibTest.Set32((int)CommonRegisters.REG_MOTOR_POSITION, 0);
                         }
                     }
                     
@@ -532,7 +531,7 @@ namespace RenbeLor
 
                             // Register 400 holds the mode. Writing calibMode (100) and then a
                             // target starts calibration.
-                            if (deviceCalibTest.Set16(400, calibMode) == 0)
+                            if (deviceCalibTest.Set16((int)CommonRegisters.REG_MODE, calibMode) == SmResult.RESULT_OK)
                             {
                                 deviceCalibTest.Target(TARGET);
                                 calibStateMachine = "CalibrationRunning";
@@ -545,7 +544,7 @@ namespace RenbeLor
                             }
                             break;
                         case "CalibrationRunning":
-                            if (deviceCalibTest.Get16(400, out moterState, 0) == 0)
+                            if (deviceCalibTest.Get16((int)CommonRegisters.REG_MODE, out moterState, 0) == SmResult.RESULT_OK)
                             {
                                 // Calibration is treated as finished as soon as the motor leaves
                                 // mode 100 on its own.
@@ -565,7 +564,7 @@ namespace RenbeLor
                         case "CalibrationEnded":
                             // Register 415 holds the error code. Any nonzero value sends the run
                             // to "ErrorFound", where it is explained.
-                            if (deviceCalibTest.Get16(415, out errorCode, 0) == 0)
+                            if (deviceCalibTest.Get16((int)CommonRegisters.REG_ERROR, out errorCode, 0) == SmResult.RESULT_OK)
                             {
                                 if (errorCode != 0)
                                 {
@@ -596,7 +595,7 @@ namespace RenbeLor
                                 // Mode 33 with a ramp of 200 acceleration and 200 deceleration
                                 // drives to moteurTarget. The run then reverses to -moteurTarget
                                 // and finally stops at 0.
-                                if (deviceCalibTest.Set16(400, moveAbsMode) == 0)
+                                if (deviceCalibTest.Set16((int)CommonRegisters.REG_MODE, moveAbsMode) == SmResult.RESULT_OK)
                                 {
                                     deviceCalibTest.Ramp(moteurTarget, acceleration, deceleration, 0);
                                     deviceCalibTest.Target(moteurTarget);
@@ -613,9 +612,9 @@ namespace RenbeLor
                             }
                             break;
                         case "RunTestPosDir":
-                            if (deviceCalibTest.Get16(202, out moterStateMode, 0) == 0)
+                            if (deviceCalibTest.Get16((int)CommonRegisters.REG_MOTOR_SPEED, out motorSpeed, 0) == SmResult.RESULT_OK)
                             {
-                                moteurCounts = Convert.ToInt32(moterStateMode);
+                                moteurCounts = Convert.ToInt32(motorSpeed);
                                 moterCounter++;
                                 // Checked on the seventh poll after the move starts; with the 500
                                 // ms sleep that is about 3.5 s of travel.
@@ -647,9 +646,9 @@ namespace RenbeLor
                             }
                             break;
                         case "RunTestNegDir":
-                            if (deviceCalibTest.Get16(202, out moterStateMode, 0) == 0)
+                            if (deviceCalibTest.Get16((int)CommonRegisters.REG_MOTOR_SPEED, out motorSpeed, 0) == SmResult.RESULT_OK)
                             {
-                                moteurCounts = Convert.ToInt32((short)moterStateMode);
+                                moteurCounts = Convert.ToInt32((short)motorSpeed);
                                 moterCounter++;
                                 // The counter restarts at zero on each state change, so this check
                                 // runs on the thirteenth poll, about 6.5 s after reversing. The
@@ -694,9 +693,9 @@ namespace RenbeLor
                                 outPutString = "No error durring movement test" + Environment.NewLine;
                                 // The mode is set back to 0 before the final error read, so the
                                 // motor is idle when the result is reported.
-                                if (deviceCalibTest.Set16(400, 0) == 0)
+                                if (deviceCalibTest.Set16((int)CommonRegisters.REG_MODE, 0) == SmResult.RESULT_OK)
                                 {
-                                    if (deviceCalibTest.Get16(415, out errorCode, 0) == 0)
+                                    if (deviceCalibTest.Get16((int)CommonRegisters.REG_ERROR, out errorCode, 0) == SmResult.RESULT_OK)
                                     {
                                         if (errorCode != 0)
                                         {
@@ -731,7 +730,7 @@ namespace RenbeLor
                             break;
                         case "ErrorFound":
                             this.MayBeginInvoke(() => buttonCalibTestStart.BackColor = Color.Red);
-                            if (deviceCalibTest.Get16(415, out errorCode, 0) == 0)
+                            if (deviceCalibTest.Get16((int)CommonRegisters.REG_ERROR, out errorCode, 0) == SmResult.RESULT_OK)
                             {
                                 if (errorCode != 0)
                                 {
@@ -763,7 +762,7 @@ namespace RenbeLor
                 // The mode is cleared on every exit from the loop, including stop requests and
                 // failures. The context this test opened is destroyed, so the next test or PCBA
                 // read can open a fresh connection.
-                deviceCalibTest.Set16(400, 0);
+                deviceCalibTest.Set16((int)CommonRegisters.REG_MODE, 0);
                 context.Destroy();
             }
             else
@@ -953,27 +952,27 @@ namespace RenbeLor
             {
                 context.ContextModbusDevice(comPortUsed, 57600);
                 
-                if (deviceTestMotor.Open(1, 0) == 0)
+                if (deviceTestMotor.Open(1, 0) == SmResult.RESULT_OK)
                 {
                     text = text + "Connect to motor" + Environment.NewLine;
                     // Mode 0 skips the mode change and only reads the current error code.
                     if (mode != 0)
                     {
-                        if (deviceTestMotor.Set16(400, (ushort)mode) == 0)
+                        if (deviceTestMotor.Set16((int)CommonRegisters.REG_MODE, (ushort)mode) == SmResult.RESULT_OK)
                         {
                             ushort motorMode = (ushort)mode;
                             int numberOfTries = 0;
                             text = text + "Setting motor to mode " + mode + Environment.NewLine;
                             // The error register is cleared just before the mode is polled, so
                             // only errors raised by this mode are reported.
-                            deviceTestMotor.Set16(415, 0);
+                            deviceTestMotor.Set16((int)CommonRegisters.REG_ERROR, 0);
                             System.Threading.Thread.Sleep(250);
-                            deviceTestMotor.Get16(400, out motorMode, 0);
+                            deviceTestMotor.Get16((int)CommonRegisters.REG_MODE, out motorMode, 0);
                             // Waits for the motor to leave the mode on its own, polling every 250
                             // ms up to maxErrors times. If maxErrors were 20, that is about 5 s.
                             while (motorMode == (ushort)mode && numberOfTries < maxErrors)
                             {
-                                deviceTestMotor.Get16(400, out motorMode, 0);
+                                deviceTestMotor.Get16((int)CommonRegisters.REG_MODE, out motorMode, 0);
                                 numberOfTries++;
                                 System.Threading.Thread.Sleep(250);
                             }
@@ -994,7 +993,7 @@ namespace RenbeLor
                         }
                     }
 
-                    if (deviceTestMotor.Get16(415, out motorError, 0) == 0)
+                    if (deviceTestMotor.Get16((int)CommonRegisters.REG_ERROR, out motorError, 0) == SmResult.RESULT_OK)
                     {
                         text = text + "Error code read from motor; 0x" + motorError.ToString("X4") + Environment.NewLine;
                         text = text + checkErrorList("0x" + motorError.ToString("X4"));

@@ -197,7 +197,7 @@ namespace RenbeLor
             comboBoxPosCh4.DisplayMember = "register_name";
             labelPosCh4.BackColor = SmRecorder.channelColors[3];
 
-            int sampletimesNum = ComboFill(comboBoxPosTime, triggerTimeNames, triggerTimeValues);
+            ComboFill(comboBoxPosTime, triggerTimeNames, triggerTimeValues);
 
             // These values are saved again in MainForm_FormClosing_Position; keep both lists in
             // step.
@@ -332,8 +332,8 @@ namespace RenbeLor
             int ramvel = Convert.ToInt32(numericUpDownPosSpeed.Value);
             device.Ramp(ramvel, ramracc, ramdec, 0);
 
-            device.TargetSettings(1, 1, 0, Int32.MinValue, Int32.MaxValue, 0, 0);
-            device.TargetSource(0);
+            device.TargetSettings((int)SmTargetFlags.ABS, (int)SmTargetConditionMask.STOP_TIME, 0, Int32.MinValue, Int32.MaxValue, 0, 0);
+            device.TargetSource((int)SmTargetSource.COMMAND);
 
             // recorder configure
             RegRecState trigger = RegRecState.Trigger;
@@ -341,7 +341,7 @@ namespace RenbeLor
             ushort startOffset = 100;
             ushort nSamples = comboBox_GetSelectedUInt16(comboBoxPosTime);
 
-            SmRegistry[] mux = new SmRegistry[4];
+            SmRegistry[] mux = new SmRegistry[SmRecorder.numChannels];
             // SelectedValue comes from the data_type column and must hold an SmRegistry, or the
             // cast throws.
             mux[0] = (SmRegistry)comboBoxPosCh1.SelectedValue;
@@ -362,13 +362,12 @@ namespace RenbeLor
             // only after recording is running, or until the recorder has already finished.
             do { Thread.Sleep(10); } while (!position.isRecording && !position.isFinished);
 
-            Control btnParent = (Control)sender;
-            NumericUpDown targetUpDown = (NumericUpDown)btnParent.Parent.Controls[btn.Tag.ToString()];
+            NumericUpDown targetUpDown = (NumericUpDown)btn.Parent.Controls[btn.Tag.ToString()];
 
             device.Target(Convert.ToInt32(targetUpDown.Value));
             // The target is written before Mode(21). The settings stay locked until
             // PositionFinished unlocks them.
-            device.Mode(21);
+            device.Mode((int)SmMode.RAMP_POSITION);
             PositionSettingsEnable(false);
         }
 

@@ -48,11 +48,10 @@ namespace RenbeLor {
 			comboBoxRecCh4.DisplayMember = "register_name";
 			labelRecCh4.BackColor = SmRecorder.channelColors[3];
 
-			Int32 success;
-			success = ComboFill(comboBoxRecMode, recModeNames, recModeValues);
-			success = ComboFill(comboBoxRecTriggerSrc, typeof(MelteRix.RegStatus));
-			success = ComboFill(comboBoxRecTriggerPos, triggerPosNames, triggerPosValues);
-			success = ComboFill(comboBoxRecTime, triggerTimeNames, triggerTimeValues);
+			ComboFill(comboBoxRecMode, recModeNames, recModeValues);
+			ComboFill(comboBoxRecTriggerSrc, typeof(MelteRix.RegStatus));
+			ComboFill(comboBoxRecTriggerPos, triggerPosNames, triggerPosValues);
+			ComboFill(comboBoxRecTime, triggerTimeNames, triggerTimeValues);
 
 
 			//loads vars from register = dropdown list select index set when closed
@@ -107,7 +106,7 @@ namespace RenbeLor {
 			RegStatus trigsel;
 			UInt16 trigpos, lenidx;
 
-			SmRegistry[] reg = new SmRegistry[4];
+			SmRegistry[] reg = new SmRegistry[SmRecorder.numChannels];
 
 			mode = (RegRecState)comboBox_GetSelectedUInt16(comboBoxRecMode);
 			trigsel = (RegStatus)comboBox_GetSelectedUInt16(comboBoxRecTriggerSrc);
@@ -152,7 +151,7 @@ namespace RenbeLor {
 
 
 			// Add tooltip to registers
-			SmRegisterToolTips regTT = new SmRegisterToolTips();
+			new SmRegisterToolTips();
 
 			return ReadRegisters(registersFile);
 		}
@@ -272,7 +271,6 @@ namespace RenbeLor {
 				return wRes;
 			}
 
-			String nv_new;
 			uint asUint;
 			// The hex cell is updated only when the dec text parses as an unsigned 32-bit number;
 			// a negative or non-numeric value is still written, but the hex cell keeps its old
@@ -285,8 +283,7 @@ namespace RenbeLor {
 			}
 			// Format "x4" pads to at least four lowercase hex digits, for example 255 becomes
 			// "00ff" and 70000 becomes "11170".
-			nv_new = asUint.ToString("x4");
-			row.Cells["hex"].Value = nv_new;
+			row.Cells["hex"].Value = asUint.ToString("x4");
 
 			return wRes;
 		}
@@ -626,10 +623,9 @@ namespace RenbeLor {
 			comboBoxRunCh4.DisplayMember = "register_name";
 			labelRunCh4.BackColor = SmRecorder.channelColors[3];
 
-			Int32 success;
-			success = ComboFill(comboBoxRunMode, runModeNames, runModeValues);
-			success = ComboFill(comboBoxRunTargetSource, targetSourceNames, targetSourceValues);
-			success = ComboFill(comboBoxRunInterval, intervalNames, intervalValues);
+			ComboFill(comboBoxRunMode, runModeNames, runModeValues);
+			ComboFill(comboBoxRunTargetSource, targetSourceNames, targetSourceValues);
+			ComboFill(comboBoxRunInterval, intervalNames, intervalValues);
 
 			ComboRegLoad(comboBoxRunInterval);
 			ComboRegLoad(comboBoxRunMode, "Single");
@@ -707,17 +703,17 @@ namespace RenbeLor {
 			if (runner == null) return;
 
 			if (device != null && device.isOpen) {
-				Boolean solderFound = false;
+				Boolean skip = false;
 				// EventDstReg1 to EventDstReg20 are checked; the user is asked once, and after a
 				// Yes the later registers are still read without asking again.
 				for (Int32 k = 1; k < 21; k++) {
-					Int32 solderReg = 0;
+					Int32 evtReg = 0;
 					String evdstreg = String.Format("EventDstReg{0}", k);
-					GetRegistry(evdstreg).Read(device, out solderReg);
-					if (solderReg != 0 && !solderFound) {
+					GetRegistry(evdstreg).Read(device, out evtReg);
+					if (evtReg != 0 && !skip) {
 						DialogResult dialogResult = WinForms.MessageBox.Show("Events/Setup detected in registers. This can lead to unintended motions. \nWe recommend that you do a factory reset before using this function. \nDo you wish to continue anyway?", "Events/Setup detected", MessageBoxButtons.YesNo);
 						if (dialogResult == DialogResult.Yes) {
-							solderFound = true;
+							skip = true;
 						}
 						else if (dialogResult == DialogResult.No) {
 							return; // Abort start

@@ -53,10 +53,10 @@ namespace RenbeLor
                 value = (double)nud.Value;
                 // Maps the raw target (±32767) to the trackbar's ±100 percent, clamped so
                 // out-of-range entries cannot throw on TrackBar.Value. Example: 16384 → 50.
-                int nudValue = System.Convert.ToInt32(value * 100 / 32767);
-                if (nudValue < -100) nudValue = -100;
-                if (nudValue > 100) nudValue = 100;
-                trackBarRunTarget.Value = nudValue;
+                int trackBarValue = System.Convert.ToInt32(value * 100 / 32767);
+                if (trackBarValue < -100) trackBarValue = -100;
+                if (trackBarValue > 100) trackBarValue = 100;
+                trackBarRunTarget.Value = trackBarValue;
             }
             else if (sender.GetType() == typeof(TrackBar))
             {
@@ -364,7 +364,7 @@ namespace RenbeLor
                     UInt16 address;
                     // On USB, a device counts as found only if register 50 reads back the probed
                     // address; an open alone is not enough, unlike the bus branch below.
-                    MelteRix.SmResult result = probe.Get16(50, out address, indexToProbe);
+                    MelteRix.SmResult result = probe.Get16((int)MelteRix.CommonRegisters.REG_ADDRESS, out address, indexToProbe);
                     if ((address == indexToProbe) && (result == MelteRix.SmResult.RESULT_OK))
                     {
                         toolStripStatusLabelConnection.Text = string.Format("Found device at USB #{0} bridge address {1}", indexToProbeUSB, indexToProbe);
@@ -574,12 +574,12 @@ namespace RenbeLor
 
                 if (usbTestDevice.isOpen)
                 {
-                    UInt16 addressOtionalLow;
-                    MelteRix.SmResult result = usbTestDevice.Get16(0x2, out addressOtionalLow,0);
+                    UInt16 firmwareVersion;
+                    MelteRix.SmResult result = usbTestDevice.Get16((int)MelteRix.CommonRegisters.REG_VER_FIRMWARE, out firmwareVersion,0);
 
                     // Register 2 at 0x300 or more marks a bridge, so USB scanning walks bus
                     // addresses behind it.
-                    if ((addressOtionalLow >= 0x300) && (result == MelteRix.SmResult.RESULT_OK))
+                    if ((firmwareVersion >= 0x300) && (result == MelteRix.SmResult.RESULT_OK))
                     {
                         device.bridgeMode = true;
                     }
@@ -658,14 +658,14 @@ namespace RenbeLor
 
 
             // Check communication health
-            MelteRix.SmResult result = device.GetString(10, out string model);
+            MelteRix.SmResult result = device.GetString((int)MelteRix.CommonRegisters.REG_MODEL_NAME, out string model);
             if (result != MelteRix.SmResult.RESULT_OK)
             {
                 Disconnect();
                 return;
             }
             textBoxAddress.Text = device.deviceAddress.ToString();
-            result = device.GetString(20, out string serial);
+            result = device.GetString((int)MelteRix.CommonRegisters.REG_SERIAL_NUMBER, out string serial);
             textBoxDeviceSerial.Text = serial;
             textBoxDeviceModel.Text = model;
             textBoxDeviceHardware.Text = device.VersionToString(MelteRix.CommonRegisters.REG_VER_HARDWARE);
@@ -730,15 +730,15 @@ namespace RenbeLor
             threadUpdateStartPause = false;
             if (System.Threading.Thread.CurrentThread.Name == null)
             { System.Threading.Thread.CurrentThread.Name = "threadUpdateStartFunc"; }
-            ushort temporaryRegValue = 0;
+            ushort analogFullScale = 0;
             // Reads the analog full-scale setting once per thread start; a later change on the
             // device is not seen until the thread is restarted by OnDeviceConnect.
-            device.Get16(142, out temporaryRegValue, 0);
+            device.Get16(142, out analogFullScale, 0);
             // A zero (or failed) read falls back to 500, i.e. a 5 V full scale in the formula
             // below.
-            if (temporaryRegValue == 0)
+            if (analogFullScale == 0)
             {
-                temporaryRegValue = 500;
+                analogFullScale = 500;
             }
             try
             {
@@ -781,23 +781,23 @@ namespace RenbeLor
                         // full scale in 1/100 V. With 500 (the fallback when reg 142 reads 0): 500
                         // / 100 = 5, range = 13107, so 65535 counts show as 5.00 V; 330 gives a
                         // 3.30 V full scale.
-                        double range = (65535 / (temporaryRegValue / 100.0));
+                        double range = (65535 / (analogFullScale / 100.0));
                         analog1 = analog1 / range;
                         analog2 = analog2 / range;
                         analog3 = analog3 / range;
                         analog4 = analog4 / range;
                         int input = System.Convert.ToInt32(inputint);
                         int dn = 0;
-                        int[] inputText = new int[11];
+                        int[] inputBits = new int[11];
 
-                        // Splits the input word into bits, LSB first, so inputText[k] is input bit
+                        // Splits the input word into bits, LSB first, so inputBits[k] is input bit
                         // k. Example: 0b101 gives [1,0,1,0,...]. Bits above 10 would overflow the
                         // 11-entry array and throw; negative values leave all zeros.
                         while (input > 0)
                         {
                             int hold = input % 2;
                             input = input / 2;
-                            inputText[dn] = hold;
+                            inputBits[dn] = hold;
                             dn = dn + 1;
                         }
 
@@ -815,14 +815,14 @@ namespace RenbeLor
                             startAnalog3.Text = string.Format("{0:F2} V", analog3);
                             startAnalog4.Text = string.Format("{0:F2} V", analog4);
                             // Only the low 8 bits are shown.
-                            startDigital1.Text = string.Format("{0:F0}", inputText[0]);
-                            startDigital2.Text = string.Format("{0:F0}", inputText[1]);
-                            startDigital3.Text = string.Format("{0:F0}", inputText[2]);
-                            startDigital4.Text = string.Format("{0:F0}", inputText[3]);
-                            startDigital5.Text = string.Format("{0:F0}", inputText[4]);
-                            startDigital6.Text = string.Format("{0:F0}", inputText[5]);
-                            startDigital7.Text = string.Format("{0:F0}", inputText[6]);
-                            startDigital8.Text = string.Format("{0:F0}", inputText[7]);
+                            startDigital1.Text = string.Format("{0:F0}", inputBits[0]);
+                            startDigital2.Text = string.Format("{0:F0}", inputBits[1]);
+                            startDigital3.Text = string.Format("{0:F0}", inputBits[2]);
+                            startDigital4.Text = string.Format("{0:F0}", inputBits[3]);
+                            startDigital5.Text = string.Format("{0:F0}", inputBits[4]);
+                            startDigital6.Text = string.Format("{0:F0}", inputBits[5]);
+                            startDigital7.Text = string.Format("{0:F0}", inputBits[6]);
+                            startDigital8.Text = string.Format("{0:F0}", inputBits[7]);
 
                         });
                         System.Threading.Thread.Sleep(250); // Repeat at 4Hz

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using ZedGraph;
 using Timer = System.Windows.Forms.Timer;
 using libEDSsharp;
+using MelteRix;
 using static RenbeLor.MainForm;
 
 namespace RenbeLor
@@ -183,7 +184,7 @@ namespace RenbeLor
         /// both arrays must keep the same length and order. The "Only download" entry maps to
         /// 0xFFF0, not the next small number.
         /// </summary>
-        private static ushort[] recModeValues = { 2, 3, 1, 0xFFF0 };
+        private static ushort[] recModeValues = { (ushort)RegRecState.Single, (ushort)RegRecState.Trigger, (ushort)RegRecState.Continuous, SmRecorder.recModeDownload };
 
         private static String[] triggerPosNames = { "0%", "20%", "40%", "60%", "80%", "100%" };
         /// <summary>
@@ -204,7 +205,7 @@ namespace RenbeLor
         /// These values match runModeNames by position, so they are not in ascending order: Torque
         /// is 40, Position is 21 and Speed is 33.
         /// </summary>
-        private static ushort[] runModeValues = { 40, 21, 33 };
+        private static ushort[] runModeValues = { (ushort)SmMode.OPENLOOP_TORQUE, (ushort)SmMode.RAMP_POSITION, (ushort)SmMode.RAMP_SPEED };
 
         private static String[] targetSourceNames = { "Register", "Analog 1", "Analog 2", "Analog 3", "Analog 4", "Encoder", "Step/Direction" };
         private static ushort[] targetSourceValues = { 0, 1, 2, 3, 4, 5, 6 };

@@ -448,38 +448,38 @@ namespace RenbeLor
                 // Targets are clamped only for rows that are in use with command [1]: position to
                 // ±5700 and speed to ±10000. Torque rows are clamped to ±100 whenever they are in
                 // use. long.Parse throws if a cell is null or not numeric.
-                if (Convert.ToString(((DataGridViewComboBoxCell)dataGridView_Setup.Rows[index].Cells["Command_Pos"]).FormattedValue.ToString()) == stringSetupControllCommand[1] && Convert.ToBoolean(checkBoxCellPos.Value))
+                if (((DataGridViewComboBoxCell)dataGridView_Setup.Rows[index].Cells["Command_Pos"]).FormattedValue.ToString() == stringSetupControllCommand[1] && Convert.ToBoolean(checkBoxCellPos.Value))
                 {
-                    long tempLength = long.Parse(dataGridView_Setup.Rows[index].Cells["Target_Pos_Bin"].Value.ToString()); 
-                    if (tempLength > 5700)
+                    long target = long.Parse(dataGridView_Setup.Rows[index].Cells["Target_Pos_Bin"].Value.ToString()); 
+                    if (target > 5700)
                     {
                         dataGridView_Setup.Rows[index].Cells["Target_Pos_Bin"].Value = 5700;
                     }
-                    else if (tempLength < -5700)
+                    else if (target < -5700)
                     {
                         dataGridView_Setup.Rows[index].Cells["Target_Pos_Bin"].Value = -5700;
                     }
                 }
-                if (Convert.ToString(((DataGridViewComboBoxCell)dataGridView_Setup.Rows[index].Cells["Command_Speed"]).FormattedValue.ToString()) == stringSetupControllCommand[1] && Convert.ToBoolean(checkBoxCellSpeed.Value))
+                if (((DataGridViewComboBoxCell)dataGridView_Setup.Rows[index].Cells["Command_Speed"]).FormattedValue.ToString() == stringSetupControllCommand[1] && Convert.ToBoolean(checkBoxCellSpeed.Value))
                 {
-                    long tempLength = long.Parse(dataGridView_Setup.Rows[index].Cells["Target_Speed_Bin"].Value.ToString());
-                    if (tempLength > 10000)
+                    long target = long.Parse(dataGridView_Setup.Rows[index].Cells["Target_Speed_Bin"].Value.ToString());
+                    if (target > 10000)
                     {
                         dataGridView_Setup.Rows[index].Cells["Target_Speed_Bin"].Value = 10000;
                     }
-                    else if (tempLength < -10000)
+                    else if (target < -10000)
                     {
                         dataGridView_Setup.Rows[index].Cells["Target_Speed_Bin"].Value = -10000;
                     }
                 }
                 if (Convert.ToBoolean(checkBoxCellTorque.Value))
                 {
-                    long tempLength = long.Parse(dataGridView_Setup.Rows[index].Cells["Target_Torque_Bin"].Value.ToString());
-                    if (tempLength > 100)
+                    long target = long.Parse(dataGridView_Setup.Rows[index].Cells["Target_Torque_Bin"].Value.ToString());
+                    if (target > 100)
                     {
                         dataGridView_Setup.Rows[index].Cells["Target_Torque_Bin"].Value = 100;
                     }
-                    else if (tempLength < -100)
+                    else if (target < -100)
                     {
                         dataGridView_Setup.Rows[index].Cells["Target_Torque_Bin"].Value = -100;
                     }
@@ -488,12 +488,12 @@ namespace RenbeLor
             }
             // Row 0's analog 5V torque is always clamped to ±100, whether or not the row is in
             // use.
-            long tempLengthAna = long.Parse(dataGridView_Setup.Rows[0].Cells["Target_Torque_Ana_5V"].Value.ToString());
-            if (tempLengthAna > 100)
+            long targetAna = long.Parse(dataGridView_Setup.Rows[0].Cells["Target_Torque_Ana_5V"].Value.ToString());
+            if (targetAna > 100)
             {
                 dataGridView_Setup.Rows[0].Cells["Target_Torque_Ana_5V"].Value = 100;
             }
-            else if (tempLengthAna < -100)
+            else if (targetAna < -100)
             {
                 dataGridView_Setup.Rows[0].Cells["Target_Torque_Ana_5V"].Value = -100;
             }
@@ -884,12 +884,12 @@ namespace RenbeLor
             if (comboBox.SelectedItem.GetType() == typeof(Int32) || comboBox.SelectedItem.GetType() == typeof(UInt16))
             {
                 if (defaultValue == null)
-                    defaultValue = (System.Object)0;
+                    defaultValue = 0;
             }
             else
             {
                 if (defaultValue == null)
-                    defaultValue = (System.Object)"";
+                    defaultValue = "";
             }
 
             System.Object o = regKeyLoad(comboBox.Name, defaultValue);
@@ -932,15 +932,13 @@ namespace RenbeLor
                 MessageBox.Show("NumericUpDown " + numeric.Name + " does not have the Tag property set.", "NumericTagPush16", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return MelteRix.SmResult.RESULT_ERROR;
             }
-            MelteRix.SmResult ret;
             PrinoNo.SmRegistry reg = GetRegistry(numeric.Tag.ToString());
             if (reg == null) {
                 return MelteRix.SmResult.RESULT_ERROR;
             }
             // The value is truncated to a whole number before writing. Convert.ToInt64 rounds a
             // decimal to the nearest integer, using banker's rounding.
-            ret = reg.Write(this.device, Convert.ToInt64(numeric.Value));
-            return ret;
+            return reg.Write(this.device, Convert.ToInt64(numeric.Value));
         }
 
         private MelteRix.SmResult NumericTagPull(System.Windows.Forms.NumericUpDown numeric)

@@ -48,8 +48,7 @@ namespace RenbeLor.Registers
                         bool ok = Int16.TryParse(value, out v);
                         if (!ok) return SmResult.RESULT_ERROR;
                         // The cast keeps the bit pattern, so -1 is sent as 0xFFFF.
-                        UInt16 vv = (UInt16)v;
-                        return device.Set16(reg, vv);
+                        return device.Set16(reg, (UInt16)v);
                     }
                 case IntTypes.uns16:
                     {
@@ -64,8 +63,7 @@ namespace RenbeLor.Registers
                         bool ok = Int32.TryParse(value, out v);
                         if (!ok) return SmResult.RESULT_ERROR;
                         // The cast keeps the bit pattern, so -1 is sent as 0xFFFFFFFF.
-                        UInt32 vv = (UInt32)v;
-                        return device.Set32(reg, vv);
+                        return device.Set32(reg, (UInt32)v);
                     }
                 case IntTypes.uns32:
                     {
